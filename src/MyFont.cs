@@ -1,4 +1,3 @@
-using iTextSharp.text.io;
 using iTextSharp.text.pdf;
 using System;
 using System.IO;
@@ -26,7 +25,7 @@ namespace VisualSeiho2
         static MyFont()
         {
             //iTextAsian.dllが「フォルダ」にあることを想定しているコード
-            StreamUtil.AddToResourceSearch(Path.Combine(Application.StartupPath, @"iTextAsian.dll"));
+            BaseFont.AddToResourceSearch(Path.Combine(Application.StartupPath, @"iTextAsian.dll"));
 
             string fontsFolderPath = GetFontsFolderPath();
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.awt.geom;
 using System.Linq.Expressions;
 using static VisualSeiho2.PrintMath;
 using Rectangle = iTextSharp.text.Rectangle;

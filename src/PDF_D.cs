@@ -135,7 +135,7 @@ namespace VisualSeiho2
 
             //凡例枠
             Rectangle rect = new Rectangle(zx + NewF(13), gx - NewF(68), zx + NewF(25), gx - NewF(50));
-            ShadingColor sColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, rect.Left, rect.Bottom, rect.Right, rect.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.YELLOW, false, false)));
+            ShadingColor sColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, rect.Left, rect.Bottom, rect.Right, rect.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
             rect.BackgroundColor = sColor;
             cb.Rectangle(rect);
             cb.Fill();
@@ -148,7 +148,7 @@ namespace VisualSeiho2
                 {
                     float gHeight = NewF(Convert.ToSingle(Math.Round(Convert.ToDouble((num * 200) / (grapBaios250 * 2500000)), 6, System.MidpointRounding.AwayFromZero)));
                     Rectangle r = new Rectangle(zx + yWidth * (i + 1), gy, zx + yWidth * (i + 2), gy + gHeight);
-                    ShadingColor scolor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, r.Left, r.Bottom, r.Right, r.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.YELLOW, false, false)));
+                    ShadingColor scolor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, r.Left, r.Bottom, r.Right, r.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
                     r.BackgroundColor = scolor;
                     cb.Rectangle(r);
                     cb.Fill();

@@ -574,8 +574,8 @@ namespace VisualSeiho2
                             float hiritu = 0f;
                             int tokuAmt = splist[i].Amnt;
                             int shouritu = splist[i].SpeLep1;
-                            int dokuLepHi = splist[i].SpeLep2;
-                            int saiBaLepHi = splist[i].SpeLep3;
+                            double dokuLepHi = splist[i].SpeLep2;
+                            double saiBaLepHi = splist[i].SpeLep3;
                             int daYenLepHi = splist[i].SpeLep4;
                             if (tokuAmt > 0)
                             {

@@ -774,7 +774,7 @@ namespace VisualSeiho2
                     { son = Math.Floor(p2 * 0.5); }
                     else if (nen < mankiAge)
                     {
-                        double floatingPr = (p2 - Math.Floor(p2 * 0.25)) * earlierDate;
+                        double floatingPr = (p2 - Math.Floor(p2 * 0.5)) * earlierDate;
                         son = p2 + BreakAssets(nen, mankiAge, laterDate, floatingPr);
                     }
                 }
@@ -883,7 +883,7 @@ namespace VisualSeiho2
         /// <param name="kouki"></param>
         /// <param name="sisan"></param>
         /// <returns></returns>
-        private static double BreakAssets(int nen, int man, int kouki, double sisan)
+        internal static double BreakAssets(int nen, int man, int kouki, double sisan)
         {
             double mod = sisan * 1000 / kouki / 1000;
             double rod = Math.Floor(mod + 0.5);
