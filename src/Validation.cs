@@ -374,7 +374,8 @@ namespace VisualSeiho2
         /// <returns></returns>
         public static double KyuhuKin(int year, double rate, int amount)
         {
-            return amount * Math.Round(1 + rate * year, 4, MidpointRounding.AwayFromZero);
+            // 端数の切捨てで1円少なくならないよう decimal で掛ける
+            return (double)(amount * (decimal)Math.Round(1 + rate * year, 4, MidpointRounding.AwayFromZero));
         }
     }
 }

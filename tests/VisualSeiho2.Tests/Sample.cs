@@ -67,16 +67,7 @@ namespace VisualSeiho2.Tests
         /// </summary>
         public static void Fill()
         {
-            MyDoc.Clear();
-            MyDoc.PassCheck = false;
-            MyDoc.MyPass = "";
-            MyDoc.MakeLepo = new Sakusei
-            {
-                MakeDate = new DateTime(2024, 4, 1), CliName = "株式会社テスト商事", Parson = "代表取締役 山田太郎", TaxRate = 33.58,
-                AgName = "テスト保険代理店", ChaName = "佐藤花子", Katagaki = "営業部", Denwa = "03-0000-0000"
-            };
-            MyDoc.Hitems.Add(new HihoItem { HihoName = "山田太郎", Birth = new DateTime(1970, 5, 10) });
-            MyDoc.Hitems.Add(new HihoItem { HihoName = "山田花子", Birth = new DateTime(1985, 11, 3) });
+            Client(new DateTime(1970, 5, 10), new DateTime(1985, 11, 3));
 
             // 45歳 10年更新 80歳まで：更新保険料3回分
             PList p0 = Pei(0, 8000, 2000, 1500);
@@ -95,6 +86,26 @@ namespace VisualSeiho2.Tests
             Add(1, new DateTime(2020, 1, 15), m1, Pei(2, 250000, 30000, 12000),
                 Toku("終身医療特約", 0, "終身", "", 5000),
                 Toku("がん診断特約", 0, "95歳", "", 100));
+        }
+
+        /// <summary>
+        /// 顧客と被保険者（山田太郎、山田花子、…の順）だけの書類にする
+        /// </summary>
+        public static void Client(params DateTime[] births)
+        {
+            MyDoc.Clear();
+            MyDoc.PassCheck = false;
+            MyDoc.MyPass = "";
+            MyDoc.MakeLepo = new Sakusei
+            {
+                MakeDate = new DateTime(2024, 4, 1), CliName = "株式会社テスト商事", Parson = "代表取締役 山田太郎", TaxRate = 33.58,
+                AgName = "テスト保険代理店", ChaName = "佐藤花子", Katagaki = "営業部", Denwa = "03-0000-0000"
+            };
+            string[] names = { "山田太郎", "山田花子", "山田一郎" };
+            for (int i = 0; i < births.Length; i++)
+            {
+                MyDoc.Hitems.Add(new HihoItem { HihoName = names[i], Birth = births[i] });
+            }
         }
     }
 }
