@@ -187,7 +187,11 @@ namespace VisualSeiho2
                 {
                     dlg.Document = printDoc;
                     if (dlg.ShowDialog(this) == DialogResult.OK)
-                    { Write(printDoc.Print); }
+                    {
+                        // プレビューの後も用紙に印刷する（Mono のプレビューはプレビュー用の PrintController を残す）
+                        printDoc.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+                        Write(printDoc.Print);
+                    }
                 }
             }
         }
