@@ -47,8 +47,9 @@ namespace VisualSeiho2
             printDoc.BeginPrint += (s, e) => { priPages = Pages(); priNo = 0; };
             printDoc.PrintPage += PrintPage;
 
-            if (path == null || !LoadFile(path))
-            { ShowState(); }
+            ShowState();
+            if (path != null)
+            { LoadFile(path); }
         }
 
         #region ファイル
