@@ -284,7 +284,6 @@ namespace VisualSeiho2
             }
             if (kousin == 1)
             { return "全額損金"; }
-            int tenkan = mankiAge - keiAge;
             switch (mainIndex)
             {
                 case 0:
@@ -298,7 +297,7 @@ namespace VisualSeiho2
                     return mh ? "1/2損金" : "資産計上";
                 case 7:
                 case 9:
-                    return (mankiAge > 70 && keiAge + tenkan * 2 > 105) ? "1/2損金" : "全額損金";
+                    return ChouheiZei(keiAge, mankiAge);
                 case 11:
                     return TeizoZei(keiAge, mankiAge, isNewTeizo);
                 case 3:
@@ -318,7 +317,6 @@ namespace VisualSeiho2
             { return "全額損金"; }
             if (PrintMath.Is2019ZeiS(mainIndex, tokuKind, keibi))
             { return HenKubunZei(henKubun); }
-            int tenkan = mankiAge - keiAge;
             switch (tokuKind)
             {
                 case 0:
@@ -330,7 +328,7 @@ namespace VisualSeiho2
                     return th ? "1/2損金" : "資産計上";
                 case 8:
                 case 10:
-                    return (mankiAge > 70 && keiAge + tenkan * 2 > 105) ? "1/2損金" : "全額損金";
+                    return ChouheiZei(keiAge, mankiAge);
                 case 12:
                     return TeizoZei(keiAge, mankiAge, isNewTeizo);
                 default:
@@ -348,6 +346,12 @@ namespace VisualSeiho2
                 case 3: return "資産計上";
                 default: return "全額損金";
             }
+        }
+
+        // 長期平準定期（満期70歳超、契約年齢＋保険期間×2が105超）は1/2損金
+        private static string ChouheiZei(int keiAge, int mankiAge)
+        {
+            return (mankiAge > 70 && keiAge + (mankiAge - keiAge) * 2 > 105) ? "1/2損金" : "全額損金";
         }
 
         // 逓増定期の損金割合
