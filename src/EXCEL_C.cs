@@ -695,6 +695,7 @@ namespace VisualSeiho2
                                         r.Height = r.Height - 1;
                                         kousinkaisuu = (int)Math.Floor(Convert.ToDouble((syuryo - keiNen) / (double)(manryoTeiki - keiNen)));
                                         hb = new HatchBrush(HatchStyle.DottedDiamond, mCol(k), Color.White);
+                                        c = 0;
                                         for (int i = 1; i < kousinkaisuu; i++)
                                         {
                                             c = i * (manryoTeiki - keiNen) * haba;

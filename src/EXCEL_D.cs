@@ -267,7 +267,7 @@ namespace VisualSeiho2
             int nRow = 16;
             ws.Row(nRow).Height = 15;
 
-            string[] ar = new string[] { "経過年数", "年齢", "普通死亡保障額", "払込保険料累計", "解約返戻金", "返戻率", "満期保険金", "生存給付金" };
+            string[] ar = new string[] { "経過年数", "年齢", "払込保険料累計", "普通死亡保障額", "解約返戻金", "返戻率", "満期保険金", "生存給付金" };
             // 項目名
             for (int i = 0; i < 8; i++)
             {

@@ -31,7 +31,7 @@ namespace VisualSeiho2
       bool r;
       try 
       {
-        br = new BinaryReader(File.Open(path,FileMode.Open));
+        br = new BinaryReader(File.Open(path,FileMode.Open,FileAccess.Read));
         if (!br.ReadString().Equals("VisualSeiho"))
         {
           MessageBox.Show("このファイルは読込めません。","Visual生保",
@@ -51,13 +51,13 @@ namespace VisualSeiho2
         }
 
         // パスワードチェック
-        PassCheck = br.ReadBoolean();
-        MyPass = br.ReadString();
-        if (PassCheck)
+        bool passCheck = br.ReadBoolean();
+        string myPass = br.ReadString();
+        if (passCheck)
         {
           using(Form10 frmPw = new Form10())
           {
-            frmPw.passW = MyPass;
+            frmPw.passW = myPass;
             if (frmPw.ShowDialog() != DialogResult.OK) 
             {
               br.Close();
@@ -65,6 +65,8 @@ namespace VisualSeiho2
             }
           }
         }
+        PassCheck = passCheck;
+        MyPass = myPass;
 
         // 作成初期設定
         MakeLepo.MakeDate = DateTime.Parse(br.ReadString());
@@ -685,6 +687,9 @@ namespace VisualSeiho2
         SLists.Clear();
         PLists.Clear();
         HenLists.Clear();
+        MakeLepo = new Sakusei();
+        PassCheck = false;
+        MyPass = "";
         return false;
       }
     }

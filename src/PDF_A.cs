@@ -92,7 +92,7 @@ namespace VisualSeiho2
 			c1.BackgroundColor = new BaseColor(Color.SteelBlue);
 			c1.BorderWidth = 2;
 			c1.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
-			c1.VerticalAlignment = Element.ALIGN_CENTER;
+			c1.VerticalAlignment = Element.ALIGN_MIDDLE;
 			c1.MinimumHeight = 43;
 			table.AddCell(c1);
 			Font gthick = new Font(MyFont.Gothic);
@@ -102,7 +102,7 @@ namespace VisualSeiho2
 			c1.BorderColor = new BaseColor(Color.SteelBlue);
 			c1.BorderWidth = 2;
 			c1.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
-			c1.VerticalAlignment = Element.ALIGN_CENTER;
+			c1.VerticalAlignment = Element.ALIGN_MIDDLE;
 			c1.MinimumHeight = 43;
 			table.AddCell(c1);
 			table.WriteSelectedRows(0, -1, 154f, pageSize.Height - 216f, pdfcontent);
@@ -116,7 +116,6 @@ namespace VisualSeiho2
 			irofuchi.BackgroundColor = shadingcolor;
 
 			pdfcontent.Rectangle(irofuchi);
-			pdfcontent.Fill();
 
 			irofuchi = new Rectangle(327.4f, (pageSize.Height - 346f) - 248f + 29, 385.4f, pageSize.Height - 346f - 29);
 			pdfShading = PdfShading.SimpleAxial(pw, irofuchi.Left, irofuchi.Bottom, irofuchi.Right, irofuchi.Bottom,
@@ -125,7 +124,6 @@ namespace VisualSeiho2
 			shadingcolor = new ShadingColor(pdfShadinPattern);
 			irofuchi.BackgroundColor = shadingcolor;
 			pdfcontent.Rectangle(irofuchi);
-			pdfcontent.Fill();
 
 			irofuchi = new Rectangle(262.6f, (pageSize.Height - 346f) - 248f + 29, 334.6f, pageSize.Height - 346f - 124f);
 			pdfShading = PdfShading.SimpleAxial(pw, irofuchi.Left, irofuchi.Bottom, irofuchi.Right, irofuchi.Bottom,
@@ -134,7 +132,6 @@ namespace VisualSeiho2
 			shadingcolor = new ShadingColor(pdfShadinPattern);
 			irofuchi.BackgroundColor = shadingcolor;
 			pdfcontent.Rectangle(irofuchi);
-			pdfcontent.Fill();
 
 			irofuchi = new Rectangle(197.8f, (pageSize.Height - 346f) - 248f + 29, 284.2f, pageSize.Height - 346f - 171.5f);
 			pdfShading = PdfShading.SimpleAxial(pw, irofuchi.Left, irofuchi.Bottom, irofuchi.Right, irofuchi.Bottom,
@@ -143,7 +140,6 @@ namespace VisualSeiho2
 			shadingcolor = new ShadingColor(pdfShadinPattern);
 			irofuchi.BackgroundColor = shadingcolor;
 			pdfcontent.Rectangle(irofuchi);
-			pdfcontent.Fill();
 
 		}
 		public void IrohaPdf(Document doc, PdfWriter pw)

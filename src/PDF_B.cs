@@ -183,7 +183,6 @@ namespace VisualSeiho2
                                 new BaseColor(Color.Green), new BaseColor(Color.LightGreen), false, false)));
                     rec.BackgroundColor = fillPatternPdfA;
                     cbPdfA.Rectangle(rec);
-                    cbPdfA.Fill();
                 }
 
                 cbPdfA.MoveTo(posX, Y3 - (NewF(250) - lineY));
@@ -776,7 +775,6 @@ namespace VisualSeiho2
                                 new BaseColor(Color.Red), new BaseColor(Color.LightSalmon), false, false)));
                     rec.BackgroundColor = fillPatternPdfA;
                     cbPdfA.Rectangle(rec);
-                    cbPdfA.Fill();
                 }
             }
 
@@ -798,7 +796,6 @@ namespace VisualSeiho2
                                 new BaseColor(Color.RoyalBlue), new BaseColor(Color.PowderBlue), false, false)));
                     rec.BackgroundColor = fillPatternPdfA;
                     cbPdfA.Rectangle(rec);
-                    cbPdfA.Fill();
                 }
             }
 

@@ -522,7 +522,6 @@ namespace VisualSeiho2
                                     cb.SetGState(gs2);
                                 }
                                 cb.Rectangle(rect);
-                                cb.Fill();
                             }
                         }
 
@@ -618,7 +617,6 @@ namespace VisualSeiho2
                                     cb.SetGState(gs2);
                                 }
                                 cb.Rectangle(rect);
-                                cb.Fill();
                             }
 
                         }
@@ -997,7 +995,6 @@ namespace VisualSeiho2
                                     cb.SetGState(gs2);
                                 }
                                 cb.Rectangle(rect);
-                                cb.Fill();
                             }
                         }
 
@@ -1096,7 +1093,6 @@ namespace VisualSeiho2
                                     cb.SetGState(gs2);
                                 }
                                 cb.Rectangle(rect);
-                                cb.Fill();
                             }
                         }
 
@@ -1770,7 +1766,6 @@ namespace VisualSeiho2
                     rect.Left, rect.Bottom, rect.Right, rect.Bottom,
                     new BaseColor(Color.Green), new BaseColor(Color.LightGreen), false, false)));
                 cb.Rectangle(rect);
-                cb.Fill();
             }
             PdfGState gs1 = new PdfGState
             {

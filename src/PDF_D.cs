@@ -138,7 +138,6 @@ namespace VisualSeiho2
             ShadingColor sColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, rect.Left, rect.Bottom, rect.Right, rect.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
             rect.BackgroundColor = sColor;
             cb.Rectangle(rect);
-            cb.Fill();
 
             //グラフ：解約返戻金
             for (int i = 0; i < henItem.HenItems.Count(); i++)
@@ -151,7 +150,6 @@ namespace VisualSeiho2
                     ShadingColor scolor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, r.Left, r.Bottom, r.Right, r.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
                     r.BackgroundColor = scolor;
                     cb.Rectangle(r);
-                    cb.Fill();
                 }
             }
 

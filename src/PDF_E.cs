@@ -180,7 +180,6 @@ namespace VisualSeiho2
             ShadingColor sColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, rect.Left, rect.Bottom, rect.Right, rect.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
             rect.BackgroundColor = sColor;       
             cb.Rectangle(rect);
-            cb.Fill();
 
             //グラフ：解約返戻金
             for (int i = 0; i < henItem.HenItems.Count(); i++)
@@ -193,7 +192,6 @@ namespace VisualSeiho2
                     ShadingColor scolor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, r.Left, r.Bottom, r.Right, r.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
                     r.BackgroundColor = scolor;
                     cb.Rectangle(r);
-                    cb.Fill();
                 }
             }
 
@@ -253,7 +251,8 @@ namespace VisualSeiho2
             cb.SetFontAndSize(MyFont.Gothic, 9);
             cb.ShowTextAligned(Element.ALIGN_RIGHT, "(円)", zx - NewF(4), gx - NewF(16), 0);
             cb.ShowTextAligned(Element.ALIGN_LEFT, "支払保険料", zx + NewF(31), gx - NewF(44), 0);
-            cb.ShowTextAligned(Element.ALIGN_LEFT, "解約返戻金", zx + NewF(31), gx - NewF(64), 0);
+            cb.ShowTextAligned(Element.ALIGN_LEFT, "実質負担額", zx + NewF(31), gx - NewF(64), 0);
+            cb.ShowTextAligned(Element.ALIGN_LEFT, "解約返戻金", zx + NewF(31), gx - NewF(83), 0);
             cb.ShowTextAligned(Element.ALIGN_RIGHT, "(歳)", sx + sWidth - NewF(6), zy + NewF(4), 0);
 
             for (int i = 0; i <= gGann; i++)

@@ -424,7 +424,7 @@ namespace VisualSeiho2
                         pos = 0;
                     }
                 }
-                pos += 1;
+                pos = e.HasMorePages ? pos + 1 : 1; // 一覧が終われば（証券が無い時も）次の印刷は1ページ目から
             }
         }
     }

@@ -640,6 +640,7 @@ namespace VisualSeiho2
                                             rect.Height = rect.Height - 1;
                                             int koi = (int)Math.Floor(Convert.ToDouble((double)(koiNen - keiNen) / (manNen - keiNen)));
                                             HatchBrush hachBru = new HatchBrush(HatchStyle.DottedDiamond, mCol(i), Color.White);
+                                            kouinYoko = 0;
                                             for (int i2 = 1; i2 < koi; i2++)
                                             {
                                                 kouinYoko = i2 * (manNen - keiNen) * haba;

@@ -464,7 +464,7 @@ namespace VisualSeiho2
                             else if (nen < mankiAge)
                             {
                                 double floatingPr = (p - Math.Floor(p * 0.5)) * earlierDate;
-                                son = p + BreakAssets(nen, kikanEnd, laterDate, floatingPr);
+                                son = p + BreakAssets(nen, mankiAge, laterDate, floatingPr);
                             }
                         }
                         else

@@ -32,6 +32,11 @@ namespace VisualSeiho2.Tests
         // 開いたダイアログに answers を順に入力する（null はキャンセル）。メッセージボックスは閉じて数える
         private bool Open(params string[] answers)
         {
+            return OpenFile(path, answers);
+        }
+
+        private bool OpenFile(string file, params string[] answers)
+        {
             Queue<string> queue = new Queue<string>(answers);
             using (Timer timer = new Timer { Interval = 100 })
             {
@@ -48,7 +53,7 @@ namespace VisualSeiho2.Tests
                     dlg.BeginInvoke((Action)((Button)dlg.AcceptButton).PerformClick);
                 };
                 timer.Start();
-                return MyDoc.LoadBinaryFile(path);
+                return MyDoc.LoadBinaryFile(file);
             }
         }
 
@@ -73,6 +78,22 @@ namespace VisualSeiho2.Tests
         {
             Assert.True(Open("", "Himitsu1"));
             Assert.Equal(1, messages);
+        }
+
+        // 別のパスワード付きファイルを開きかけてキャンセルしても、開いている書類のパスワードはそのまま
+        [Fact]
+        public void CancelledOpenKeepsThePasswordOfTheOpenDocument()
+        {
+            string other = Path.GetTempFileName();
+            Sample.Fill();
+            MyDoc.PassCheck = true;
+            MyDoc.MyPass = "Betsu2";
+            MyDoc.SaveBinaryFile(other);
+            Assert.True(Open("Himitsu1"));
+            Assert.False(OpenFile(other, (string)null));
+            File.Delete(other);
+            Assert.True(MyDoc.PassCheck);
+            Assert.Equal("Himitsu1", MyDoc.MyPass);
         }
     }
 }

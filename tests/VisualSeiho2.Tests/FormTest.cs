@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using OfficeOpenXml;
 using Xunit;
@@ -98,6 +100,27 @@ namespace VisualSeiho2.Tests
             }
         }
 
+        // 証券の無い一覧を印刷した後も、次の一覧は1件目から（11件なら2ページ）
+        [Fact]
+        public void PolicyListAfterAnEmptyOneStartsAtTheFirstRow()
+        {
+            MyDoc.Clear();
+            using (Bitmap bmp = new Bitmap(827, 1169))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                Rectangle page = new Rectangle(0, 0, 827, 1169);
+                new PrintDocA().ItiranPriDoc(new PrintPageEventArgs(g, page, page, null));
+                Sample.Fill();
+                for (int i = 2; i < 11; i++)
+                {
+                    Sample.Add(0, new DateTime(2016, 4, 1), Sample.Main(7, 0, "95歳", "全期", "", 1000), Sample.Pei(2, 100000));
+                }
+                PrintPageEventArgs first = new PrintPageEventArgs(g, page, page, null);
+                new PrintDocA().ItiranPriDoc(first);
+                Assert.True(first.HasMorePages);
+            }
+        }
+
         [Fact]
         public void PdfHasEveryPageOfTheSet()
         {
@@ -110,6 +133,14 @@ namespace VisualSeiho2.Tests
             // 合計税務の表は2ページ目に続く
             Assert.Equal(sheetNames.Length + 1, reader.NumberOfPages);
             Assert.Equal(iTextSharp.text.PageSize.A4.Width, reader.GetPageSize(1).Width);
+            // 税務のグラフの凡例：支払保険料（赤線）、実質負担額（青の点線）、解約返戻金（棒）の順
+            Func<string, string> text = t => Encoding.GetEncoding(28591).GetString(Encoding.BigEndianUnicode.GetBytes(t));
+            foreach (string zei in new[] { "証券1税務", "証券2税務" })
+            {
+                string content = Encoding.GetEncoding(28591).GetString(reader.GetPageContent(Array.IndexOf(sheetNames, zei) + 2));
+                int at = content.IndexOf(text("支払保険料"), StringComparison.Ordinal);
+                Assert.InRange(content.IndexOf(text("実質負担額"), at, StringComparison.Ordinal), at, content.IndexOf(text("解約返戻金"), at, StringComparison.Ordinal));
+            }
         }
 
         [Fact]
@@ -124,6 +155,10 @@ namespace VisualSeiho2.Tests
             using (ExcelPackage package = new ExcelPackage(new FileInfo(xlsx)))
             {
                 Assert.Equal(sheetNames, package.Workbook.Worksheets.Select(ws => ws.Name).ToArray());
+                // 保険料の表：3列目が払込保険料累計（返戻率の分母）、4列目が普通死亡保障額
+                ExcelWorksheet pei = package.Workbook.Worksheets["証券1保険料"];
+                Assert.Equal("払込保険料累計", pei.Cells[16, 3].Value);
+                Assert.Equal("普通死亡保障額", pei.Cells[16, 4].Value);
             }
         }
     }
