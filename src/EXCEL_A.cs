@@ -168,6 +168,7 @@ namespace VisualSeiho2
 
             //メモリ解放
             b.Dispose();
+            path.Dispose();
             lgb.Dispose();
             gr.Dispose();
 
@@ -178,6 +179,8 @@ namespace VisualSeiho2
             pic1.SetPosition(11, 0, 4, 0);
             //画像サイズ
             pic1.SetSize(343, 414);
+            //メモリ解放
+            bm.Dispose();
 
         }
 
@@ -501,6 +504,10 @@ namespace VisualSeiho2
             pic3.SetSize(345, 150);
             //メモリ解放
             bm.Dispose();
+            font1.Dispose();
+            font2.Dispose();
+            sf.Dispose();
+            sf2.Dispose();
         }
 
         public void Itiran(ExcelPackage package)

@@ -242,6 +242,9 @@ namespace VisualSeiho2
             ExcelPicture facebook2 = sheet1.Drawings.AddPicture("suii", canvas);
             facebook2.SetPosition(2, -10, 0, 3);
             facebook2.SetSize(675, 302);
+            //描く対象を解放
+            g.Dispose();
+            canvas.Dispose();
 
             /* ========================================
              * 支払累計グラフ
@@ -330,6 +333,10 @@ namespace VisualSeiho2
             //描く対象を解放
             g.Dispose();
             myPen.Dispose();
+            lgFont.Dispose();
+            middleFont.Dispose();
+            tateyokoFormat.Dispose();
+            hidariueFormat.Dispose();
             //絵を張り付ける
             ExcelPicture facebook = sheet1.Drawings.AddPicture("ruikei", canvas);
             facebook.SetPosition(15, 0, 0, 3);
@@ -872,6 +879,9 @@ namespace VisualSeiho2
             ExcelPicture facebook = sheet1.Drawings.AddPicture("sibou", canvas);
             facebook.SetPosition(2, -10, 0, 3);
             facebook.SetSize(675, 302);
+            //描く対象を解放
+            g.Dispose();
+            canvas.Dispose();
 
             /*===================================
              * 入院日額のグラフ
@@ -958,6 +968,10 @@ namespace VisualSeiho2
             //描く対象を解放
             g.Dispose();
             myPen.Dispose();
+            lfont.Dispose();
+            middle.Dispose();
+            tateyokoFormat.Dispose();
+            hidariueFormat.Dispose();
             //絵を張り付ける
             ExcelPicture facebook2 = sheet1.Drawings.AddPicture("ruikei", canvas);
             facebook2.SetPosition(15, 0, 0, 3);

@@ -132,6 +132,8 @@ namespace VisualSeiho2
 
             gg.Dispose();
             pen.Dispose();
+            font.Dispose();
+            fo.Dispose();
 
             ExcelPicture excelpic = sheet.Drawings.AddPicture("sibo", map);
             excelpic.SetPosition(2, -10, 0, 3);
@@ -144,6 +146,7 @@ namespace VisualSeiho2
             map = new Bitmap(752, 272);
             gg = Graphics.FromImage(map);
             PeiGra(gg, 0, 0);
+            gg.Dispose();
             ExcelPicture excelpic2 = sheet.Drawings.AddPicture("hokenryo", map);
             excelpic2.SetPosition(36, 0, 0, 3);
             excelpic2.SetSize(669, 272);
@@ -372,6 +375,8 @@ namespace VisualSeiho2
                     }
                 }
             }
+            font.Dispose();
+            fo.Dispose();
         }
 
         /// <summary>
@@ -1433,6 +1438,10 @@ namespace VisualSeiho2
                 }
                 i++;
             }
+            font.Dispose();
+            font11.Dispose();
+            fo.Dispose();
+            pen.Dispose();
         }
 
         private int TotalAmant()

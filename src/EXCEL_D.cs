@@ -256,12 +256,17 @@ namespace VisualSeiho2
                 gr.DrawString(sName, font, Brushes.Black, rect, sft2);
             }
 
+            gr.Dispose();
             ExcelPicture picture = ws.Drawings.AddPicture("ruikei", bmp);
             picture.SetPosition(2, -10, 0, 3);
             picture.SetSize(659, 262);
             bmp.Dispose();
             picture.Dispose();
             pen.Dispose();
+            font.Dispose();
+            sft1.Dispose();
+            sft2.Dispose();
+            sft3.Dispose();
 
             //-------------------------２番目の表-------------------------
             int nRow = 16;

@@ -275,6 +275,7 @@ namespace VisualSeiho2
                 witH2 = henJ;
             }
 
+            g.Dispose();
             ExcelPicture gazo = worksheet.Drawings.AddPicture("zeimu", bmp);
             gazo.SetPosition(2, -10, 0, 3);
             gazo.SetSize(663, 262);
@@ -283,6 +284,10 @@ namespace VisualSeiho2
             gazo.Dispose();
             pen.Dispose();
             pen1.Dispose();
+            font.Dispose();
+            strLeft.Dispose();
+            strRight.Dispose();
+            strCenter.Dispose();
             int gyo = 17;
 
             worksheet.Row(gyo).Height = 3.75;

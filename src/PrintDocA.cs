@@ -102,19 +102,31 @@ namespace VisualSeiho2
             Color[] surroundColors = { Color.Silver, Color.Silver, Color.Silver, Color.Silver };
             pf1.SurroundColors = surroundColors; // 外側の色
             e.Graphics.FillRectangle(pf1, Xpos);
+            pf1.Dispose(); // メモリを開放
             Xpos = new RectangleF(453.5f, 520, 80, 260);
             System.Drawing.Drawing2D.LinearGradientBrush p1 = new System.Drawing.Drawing2D.LinearGradientBrush(Xpos,
             Color.Azure, Color.DeepSkyBlue,
             System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
             e.Graphics.FillRectangle(p1, Xpos);
+            p1.Dispose();
             Xpos = new RectangleF(363.5f, 650, 100, 130);
             p1 = new System.Drawing.Drawing2D.LinearGradientBrush(Xpos,
             Color.Honeydew, Color.Lime, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
             e.Graphics.FillRectangle(p1, Xpos);
+            p1.Dispose();
             Xpos = new RectangleF(273.5f, 715, 120, 65);
             p1 = new System.Drawing.Drawing2D.LinearGradientBrush(Xpos,
             Color.MistyRose, Color.Tomato, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
             e.Graphics.FillRectangle(p1, Xpos);
+            p1.Dispose();
+            Mfont.Dispose();
+            Kfont1.Dispose();
+            Kfont2.Dispose();
+            Kfont3.Dispose();
+            Kfont4.Dispose();
+            frFont.Dispose();
+            frFont2.Dispose();
+            fmt.Dispose();
 
             e.HasMorePages = false; // ページ終了
         }
@@ -169,6 +181,7 @@ namespace VisualSeiho2
             path.AddBezier(p2, p3, p4, p1);
             path.AddLine(p1, p2);
             e.Graphics.FillPath(Brushes.Gold, path);
+            path.Dispose();
             e.Graphics.DrawRectangle(Pens.Black, Sx, Sy, 300, 100);
             name1 = "保険期間";
             Xpos = new RectangleF(Sx + 110, Sy - 40, 80, 40);
@@ -213,6 +226,7 @@ namespace VisualSeiho2
             path.AddLine(p3, p4);
             path.AddLine(p4, p5);
             e.Graphics.FillPath(Brushes.Gold, path);
+            path.Dispose();
             PointF[] p = { p1, p2, p3, p4, p5 };
             e.Graphics.DrawPolygon(Pens.Black, p);
             name1 = "終身";
@@ -246,6 +260,7 @@ namespace VisualSeiho2
             path.AddBezier(p4, p5, p6, p2);
             path.AddLine(p3, p4);
             e.Graphics.FillPath(Brushes.Gold, path);
+            path.Dispose();
             e.Graphics.DrawRectangle(Pens.Black, Sx, Sy, 300, 100);
             Xpos = new RectangleF(Sx + 302, Sy, 30, 100);
             e.Graphics.FillRectangle(Brushes.Gold, Xpos);
@@ -265,6 +280,13 @@ namespace VisualSeiho2
             name1 = "解約返戻金";
             e.Graphics.DrawString(name1, Kfont3, Brushes.Black, Sx + 200, Sy + 60);
             arrowPen.Dispose(); // メモリを開放
+            Mfont.Dispose();
+            Kfont1.Dispose();
+            Kfont2.Dispose();
+            Kfont3.Dispose();
+            Kfont4.Dispose();
+            fmt.Dispose();
+            fmtt.Dispose();
 
             e.HasMorePages = false; // ページ終了
         }
@@ -297,8 +319,10 @@ namespace VisualSeiho2
                     e.Graphics.DrawRectangle(gPen, Xpos);
                     Xpos = new Rectangle(xplus + 32, Y, 677, 80);
                     e.Graphics.DrawRectangle(gPen, Xpos);
+                    gPen.Dispose(); // メモリを開放
                     gPen = new Pen(Color.Black, 0.1f);
 
+                    frFont.Dispose();
                     frFont = new Font("ＭＳ Ｐ明朝", 9, FontStyle.Regular);
                     Xpos = new Rectangle(xplus + 32, Y, 60, 20);
                     Henkan = "保険会社";
@@ -349,6 +373,7 @@ namespace VisualSeiho2
                     e.Graphics.DrawRectangle(gPen, Xpos);
                     e.Graphics.DrawString(Henkan, frFont, Brushes.Black, Xpos, fmt);
 
+                    frFont.Dispose();
                     frFont = new Font("ＭＳ Ｐゴシック", 10, FontStyle.Regular);
                     Xpos = new Rectangle(xplus, Y, 32, 80);
                     Henkan = String.Format("{0}", i + 1);
@@ -424,6 +449,8 @@ namespace VisualSeiho2
                         pos = 0;
                     }
                 }
+                frFont.Dispose();
+                fmt.Dispose();
                 pos = e.HasMorePages ? pos + 1 : 1; // 一覧が終われば（証券が無い時も）次の印刷は1ページ目から
             }
         }

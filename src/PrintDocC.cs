@@ -72,6 +72,7 @@ namespace VisualSeiho2
             rt = new Rectangle(x, y, wi, he);
             e.Graphics.DrawRectangle(pen, rt);
             e.Graphics.DrawLine(pen, x + 59, y + 47, x + 59, y + 247);
+            fo.Dispose(); // メモリを開放
             fo = new Font("ＭＳ Ｐゴシック", 9, FontStyle.Regular);
             sf.Alignment = StringAlignment.Far;
             stTi = "万円";
@@ -108,6 +109,9 @@ namespace VisualSeiho2
             MainGraf(e, x, y, haba, scelMax);
             PolicyDiagrm(e, x, y);
             PeiGra(e, x, y);
+            fo.Dispose();
+            sf.Dispose();
+            pen.Dispose();
             e.HasMorePages = false; // 一枚
         }
 
@@ -329,6 +333,8 @@ namespace VisualSeiho2
                     e.Graphics.DrawString(str, fo, Brushes.Black, recta, sf);
                 }
             }
+            fo.Dispose(); // メモリを開放
+            sf.Dispose();
         }
 
         // ********************************************
@@ -1103,8 +1109,16 @@ namespace VisualSeiho2
                         sfnnr.LineAlignment = StringAlignment.Near;
                         e.Graphics.DrawString(stEd, foG, Brushes.Black, rt, sfnnr);
                     }
+                    pen.Dispose(); // メモリを開放
+                    sfnnr.Dispose();
                 }
+                sfcen.Dispose();
+                sftate.Dispose();
+                sfnear.Dispose();
             }
+            fo.Dispose();
+            foG.Dispose();
+            foG8.Dispose();
         }
         // ********************************************
         /// <summary>
@@ -1221,6 +1235,10 @@ namespace VisualSeiho2
                 }
                 i1++;
             }
+            fo.Dispose(); // メモリを開放
+            fo11.Dispose();
+            sf.Dispose();
+            pen.Dispose();
         }
 
         /// <summary>

@@ -288,6 +288,12 @@ namespace VisualSeiho2
                     e.Graphics.DrawString(mh.ToString("#,#"), f8g, Brushes.Black, rect, sfrgt);
                 }
             }
+            f10.Dispose(); // メモリを開放
+            f8.Dispose();
+            f8g.Dispose();
+            sfctr.Dispose();
+            sfrgt.Dispose();
+            sflft.Dispose();
 
             e.HasMorePages = false;
         }

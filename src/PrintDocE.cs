@@ -407,7 +407,13 @@ namespace VisualSeiho2
                     e.Graphics.DrawString(str3, boldFont, Brushes.Red, fLeftMargin, fSonkinH + ft2Height + 5f - fTable2);
                     e.HasMorePages = false;
                 }
+                strFormatCenter.Dispose(); // メモリを開放
+                strFormatRight.Dispose();
+                strFormatLeft.Dispose();
             }
+            boldFont.Dispose();
+            fontTitle.Dispose();
+            font.Dispose();
 
         }
 

@@ -338,6 +338,7 @@ namespace VisualSeiho2
                     recTitle = new System.Drawing.RectangleF(left + 79 + (i * r), (top1 + 250) - x1, r, x1);
                     System.Drawing.Drawing2D.LinearGradientBrush linGB1 = new System.Drawing.Drawing2D.LinearGradientBrush(recTitle, System.Drawing.Color.Green, System.Drawing.Color.LightGreen, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                     e.Graphics.FillRectangle(linGB1, recTitle);
+                    linGB1.Dispose();
                 }
                 x1 = (float)System.Math.Round(pei.Son * 200 / (k2s * 500000 * 5), 6, System.MidpointRounding.AwayFromZero);
                 if (x2 > 0 || x1 > 0)
@@ -347,6 +348,13 @@ namespace VisualSeiho2
                 i++;
                 x2 = x1;
             }
+            font1.Dispose(); // メモリを開放
+            font2.Dispose();
+            font3.Dispose();
+            font4.Dispose();
+            sf1.Dispose();
+            sf2.Dispose();
+            penBlk.Dispose();
             e.HasMorePages = false;
         }
         public void TotalzeiPriDoc(System.Drawing.Printing.PrintPageEventArgs e)
@@ -501,6 +509,12 @@ namespace VisualSeiho2
             sf2.Dispose();
             title = "※上記金額は、2019年法人税基本通達改正に基づいて計算しています。";
             e.Graphics.DrawString(title, font3, System.Drawing.Brushes.Red, left, top1 + 936);
+            font1.Dispose(); // メモリを開放
+            font2.Dispose();
+            font3.Dispose();
+            font4.Dispose();
+            sf1.Dispose();
+            penBlk.Dispose();
             e.HasMorePages = false;
         }
         public void TotalhihoPriDoc(int hiNo, System.Drawing.Printing.PrintPageEventArgs e)
@@ -754,6 +768,7 @@ namespace VisualSeiho2
                     recTitle = new System.Drawing.RectangleF(left + 79 + (r * i2), (top1 + 250) - x1, r, x1);
                     System.Drawing.Drawing2D.LinearGradientBrush linGB1 = new System.Drawing.Drawing2D.LinearGradientBrush(recTitle, System.Drawing.Color.Red, System.Drawing.Color.LightSalmon, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                     e.Graphics.FillRectangle(linGB1, recTitle);
+                    linGB1.Dispose();
                 }
                 i2++;
             }
@@ -804,9 +819,17 @@ namespace VisualSeiho2
                     recTitle = new System.Drawing.RectangleF(left + 79 + (r * i2), (top2 + 250) - x2, r, x2);
                     System.Drawing.Drawing2D.LinearGradientBrush linGB1 = new System.Drawing.Drawing2D.LinearGradientBrush(recTitle, System.Drawing.Color.RoyalBlue, System.Drawing.Color.PowderBlue, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                     e.Graphics.FillRectangle(linGB1, recTitle);
+                    linGB1.Dispose();
                 }
                 i2++;
             }
+            font1.Dispose(); // メモリを開放
+            font2.Dispose();
+            font3.Dispose();
+            font4.Dispose();
+            sf1.Dispose();
+            sf2.Dispose();
+            penBlk.Dispose();
         }
     }
 
