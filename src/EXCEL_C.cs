@@ -161,15 +161,15 @@ namespace VisualSeiho2
             int speSumi = Validation.GetSpeSumi(polNo);  //特約払済年齢
             const string fontnt = "ＭＳ Ｐゴシック";
             const int fontsz = 9;
-            const string text1 = "契約"; //契約者年齢
-            const string text2 = "歳";
-            const string text3 = "更新";  //主契約更新毎年
-            const string text4 = "満了";  //主契約満了年
-            const string text5 = "終身払";
-            const string text6 = "特約";
-            const string text7 = "積立金";
+            const string keiyakuStr = "契約"; //契約者年齢
+            const string saiStr = "歳";
+            const string kousinStr = "更新";  //主契約更新毎年
+            const string manryoStr = "満了";  //主契約満了年
+            const string syusinBaraiStr = "終身払";
+            const string tokuStr = "特約";
+            const string tumitateStr = "積立金";
 
-            const string text8 = "払済";
+            const string sumiStr = "払済";
 
             Font font = new Font(fontnt, fontsz, FontStyle.Regular);
             StringFormat fo = new StringFormat(StringFormatFlags.NoClip)
@@ -192,7 +192,7 @@ namespace VisualSeiho2
                         PointF[] p = { a1, b1, c1, d1 };
                         g.FillPolygon(Brushes.LightGreen, p);
                         RectangleF rectf = new RectangleF(x1 + 361, y + 247, 50, 20);
-                        string strdrawstring = text7;
+                        string strdrawstring = tumitateStr;
                         g.DrawString(strdrawstring, font, Brushes.Black, rectf, fo);
                     }
                     else
@@ -204,7 +204,7 @@ namespace VisualSeiho2
                         PointF[] p = { a1, b1, c1 };
                         g.FillPolygon(Brushes.LightGreen, p);
                         RectangleF rectf = new RectangleF(x1 + 71 + (float)Math.Round(Convert.ToDouble(haba * j / 2.0), 6, MidpointRounding.AwayFromZero), y + 247, 50, 20);
-                        string strdrawstring = text7;
+                        string strdrawstring = tumitateStr;
                         g.DrawString(strdrawstring, font, Brushes.Black, rectf, fo);
 
                         a1 = new PointF(x1 + 71 + haba * j + 4, y + 247);
@@ -229,10 +229,10 @@ namespace VisualSeiho2
                 PointF[] st = { point1, point2, point3 };
                 g.FillPolygon(Brushes.Black, st);
                 fo.Alignment = StringAlignment.Center;
-                string s = text1;
+                string s = keiyakuStr;
                 RectangleF R = new RectangleF(x1 + 51, y1 + 258, 40, 12);
                 g.DrawString(s, font, Brushes.Black, R, fo);
-                s = keiNen + text2;
+                s = keiNen + saiStr;
                 R = new RectangleF(x1 + 51, y1 + 274, 40, 12);
                 g.DrawString(s, font, Brushes.Black, R, fo);
 
@@ -254,7 +254,7 @@ namespace VisualSeiho2
                         PointF c1 = new PointF(xx + 4, y1 + 254);
                         PointF[] p = { a1, b1, c1 };
                         g.FillPolygon(Brushes.Black, p);
-                        s = text3;
+                        s = kousinStr;
                         RectangleF R2 = new RectangleF(xx - 20, y1 + 258, 40, 12);
                         g.DrawString(s, font, Brushes.Black, R2, fo);
                         s = string.Format("{0}歳", keiNen + (mainManNen - keiNen) * lop);
@@ -267,10 +267,10 @@ namespace VisualSeiho2
                     PointF p3 = new PointF(xx + 4, y1 + 254);
                     PointF[] sp = { p1, p2, p3 };
                     g.FillPolygon(Brushes.Black, sp);
-                    s = text4;
+                    s = manryoStr;
                     RectangleF R3 = new RectangleF(xx - 20, y1 + 258, 40, 12);
                     g.DrawString(s, font, Brushes.Black, R3, fo);
-                    s = mainkoMan + text2;
+                    s = mainkoMan + saiStr;
                     R3 = new RectangleF(xx - 20, y1 + 274, 40, 12);
                     g.DrawString(s, font, Brushes.Black, R3, fo);
                 }
@@ -284,10 +284,10 @@ namespace VisualSeiho2
                         PointF p3 = new PointF(xx + 4, y1 + 254);
                         PointF[] sp = { p1, p2, p3 };
                         g.FillPolygon(Brushes.Black, sp);
-                        s = text4;
+                        s = manryoStr;
                         RectangleF r3 = new RectangleF(xx - 20, y1 + 258, 40, 12);
                         g.DrawString(s, font, Brushes.Black, r3, fo);
-                        s = mainManNen + text2;
+                        s = mainManNen + saiStr;
                         r3 = new RectangleF(xx - 20, y1 + 274, 40, 12);
                         g.DrawString(s, font, Brushes.Black, r3, fo);
                     }
@@ -316,7 +316,7 @@ namespace VisualSeiho2
                             PointF p13 = new PointF(xx + 4, y1 + 254);
                             PointF[] sp = { p1, p12, p13 };
                             g.FillPolygon(Brushes.Black, sp);
-                            s = text3;
+                            s = kousinStr;
                             RectangleF r3 = new RectangleF(xx - 20, y1 + 258, 40, 12);
                             g.DrawString(s, font, Brushes.Black, r3, fo);
                             s = string.Format("{0}歳", keiNen + (manryoTeiki - keiNen) * lop);
@@ -336,10 +336,10 @@ namespace VisualSeiho2
                         PointF p3 = new PointF(xx + 4, y1 + 254);
                         PointF[] sp = { p1, p2, p3 };
                         g.FillPolygon(Brushes.Black, sp);
-                        s = text8;
+                        s = sumiStr;
                         RectangleF r3 = new RectangleF(xx - 20, y1 + 258, 40, 12);
                         g.DrawString(s, font, Brushes.Black, r3, fo);
-                        s = sumiNen + text2;
+                        s = sumiNen + saiStr;
                         r3 = new RectangleF(xx - 20, y1 + 274, 40, 12);
                         g.DrawString(s, font, Brushes.Black, r3, fo);
                     }
@@ -355,7 +355,7 @@ namespace VisualSeiho2
                     st = new[] { p1, p2, p3, p4, p5, p6 };
 
                     g.DrawPolygon(pen, st);
-                    s = text5;
+                    s = syusinBaraiStr;
                     R = new RectangleF(x + 600, y1 + 264, 50, 12);
                     g.DrawString(s, font, Brushes.Black, R, fo);
                     if (speSumi > 0)
@@ -366,10 +366,10 @@ namespace VisualSeiho2
                         p3 = new PointF(xx + 4, y1 + 254);
                         st = new[] { p1, p2, p3 };
                         g.FillPolygon(Brushes.Black, st);
-                        s = text6;
+                        s = tokuStr;
                         R = new RectangleF(xx - 20, y1 + 258, 40, 12);
                         g.DrawString(s, font, Brushes.Black, R, fo);
-                        s = speSumi + text2;
+                        s = speSumi + saiStr;
                         R = new RectangleF(xx - 20, y1 + 274, 40, 12);
                         g.DrawString(s, font, Brushes.Black, R, fo);
                     }

@@ -253,26 +253,26 @@ namespace VisualSeiho2
             }
             //支払保険料累計、実質負担額累計
             cnt = 0;
-            float witH1 = 0;
-            float witH2 = 0;
+            float prevHenP = 0;
+            float prevHenJ = 0;
             foreach (var pesui in PsItem)
             {
 
                 float henP = (float)Math.Round(pesui.Pei * 200 / (mh * 2500000), 6, MidpointRounding.AwayFromZero);
-                if ((witH1 > 0 || henP > 0))
+                if ((prevHenP > 0 || henP > 0))
                 {
-                    g.DrawLine(pen, 79 + (cnt * width), 230 - witH1, 79 + ((cnt + 1) * width), 230 - henP);
+                    g.DrawLine(pen, 79 + (cnt * width), 230 - prevHenP, 79 + ((cnt + 1) * width), 230 - henP);
 
                 }
                 float henJ = (float)Math.Round(pesui.Jtu * 200 / (mh * 2500000), 6, MidpointRounding.AwayFromZero);
-                if ((witH2 > 0 || henJ > 0))
+                if ((prevHenJ > 0 || henJ > 0))
                 {
-                    g.DrawLine(pen1, 79 + (cnt * width), 230 - witH2, 79 + ((cnt + 1) * width), 230 - henJ);
+                    g.DrawLine(pen1, 79 + (cnt * width), 230 - prevHenJ, 79 + ((cnt + 1) * width), 230 - henJ);
 
                 }
                 cnt += 1;
-                witH1 = henP;
-                witH2 = henJ;
+                prevHenP = henP;
+                prevHenJ = henJ;
             }
 
             g.Dispose();

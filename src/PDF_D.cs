@@ -25,7 +25,7 @@ namespace VisualSeiho2
             string hihoName = MyDoc.Hitems[MyDoc.Pitems[polNo].HiIndex].HihoName;
 
             //契約年齢
-            int keiiz = Validation.GetKeiAge(polNo);
+            int keiAge = Validation.GetKeiAge(polNo);
 
             //主契約の満期年齢
             int mankiAge = Validation.GetMainMankiAge(polNo, 0);
@@ -51,7 +51,7 @@ namespace VisualSeiho2
             //払込保険料累計一覧作成
             List<PesuiItem> pItems = new List<PesuiItem>();
             double pei = 0;
-            for (int i = keiiz; i < 100; i++)
+            for (int i = keiAge; i < 100; i++)
             {
                 pei += (PrintMath.MainPei(i, polNo) + PrintMath.SpePei(i, polNo)) * haraiCount; //ひと月分の計算式に haraiCount を掛ける こと！
 
@@ -90,7 +90,7 @@ namespace VisualSeiho2
             var zy = gx - NewF(260);
 
             //経過年数
-            var gGann = 100 - keiiz;
+            var gGann = 100 - keiAge;
 
             //ひと目盛の横幅
             var yWidth = NewF(Convert.ToSingle(Math.Round(Convert.ToDouble(610d / gGann), 6, System.MidpointRounding.AwayFromZero)));
@@ -208,7 +208,7 @@ namespace VisualSeiho2
             {
                 if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
                 {
-                    string sitem = string.Format("{0}", keiiz + i);
+                    string sitem = string.Format("{0}", keiAge + i);
                     cb.ShowTextAligned(Element.ALIGN_CENTER, sitem, zx + yWidth * (i + 0.5f), gy - NewF(14), 0);
                 }
             }
@@ -314,7 +314,7 @@ namespace VisualSeiho2
                 sitems[0] = i.ToString();
 
                 //歳 
-                sitems[1] = (i + keiiz).ToString();
+                sitems[1] = (i + keiAge).ToString();
 
                 //払込保険料累計
                 double amants = pItems[i - 1].Pei;
@@ -350,7 +350,7 @@ namespace VisualSeiho2
                 }
 
                 //満期金
-                if ((i + keiiz == mankiAge) && (henItem.M > 0))
+                if ((i + keiAge == mankiAge) && (henItem.M > 0))
                 {
                     sitems[6] = henItem.M.ToString("#,#");
                 }

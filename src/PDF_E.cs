@@ -30,7 +30,7 @@ namespace VisualSeiho2
             DateTime keibi = MyDoc.Pitems[polNo].Keibi;
 
             //契約年齢
-            int keiiz = Validation.GetKeiAge(polNo);
+            int keiAge = Validation.GetKeiAge(polNo);
 
             //主契約の満期年齢
             int mankiAge = Validation.GetMainMankiAge(polNo, 0);
@@ -57,10 +57,10 @@ namespace VisualSeiho2
             }
 
             //払込保険料税務累計一覧作成
-            List<PesuiItem> pITems = new List<PesuiItem>();
+            List<PesuiItem> pItems = new List<PesuiItem>();
             double pei = 0;
             double son = 0;                
-            for (int i = keiiz; i < 100; i++)
+            for (int i = keiAge; i < 100; i++)
             {
                 pei  += (PrintMath.MainPei(i, polNo) + PrintMath.SpePei(i, polNo)) * haraiCount; //ひと月分の計算式に haraiCount を掛ける こと！
                 son  += PrintMath.MainSon(i, polNo)  + PrintMath.SpeSon(i, polNo);               
@@ -74,7 +74,7 @@ namespace VisualSeiho2
                     Zei = zei,
                     Jtu = jtu
                 };
-                pITems.Add(item);
+                pItems.Add(item);
             }
 
             //返戻金情報リンク
@@ -84,7 +84,7 @@ namespace VisualSeiho2
             int main_index = MyDoc.Mitems[polNo].MainIndex;
             int main_ageTeeki = MyDoc.Mitems[polNo].Kousin;
             bool thBool = MyDoc.PLists[polNo].Mh;
-            string zeiTaxCom = Validation.MainZei(main_index, keiiz, mankiAge, main_ageTeeki, sumiAge, thBool, Validation.IsNewTeizo(keibi), Validation.IsNewGan(keibi), Validation.IsNewIryo(keibi), MyDoc.Mitems[polNo].zenson, MyDoc.Mitems[polNo], keibi);
+            string zeiTaxCom = Validation.MainZei(main_index, keiAge, mankiAge, main_ageTeeki, sumiAge, thBool, Validation.IsNewTeizo(keibi), Validation.IsNewGan(keibi), Validation.IsNewIryo(keibi), MyDoc.Mitems[polNo].zenson, MyDoc.Mitems[polNo], keibi);
             
             //特約 税務コメント作成
             List<SZItem> sz2s = new List<SZItem>();
@@ -101,7 +101,7 @@ namespace VisualSeiho2
                     int spe_age = Validation.GetSpeMankiAge(polNo, i, 0);              
                     int spe_ageTeeki = MyDoc.SLists[polNo].SItems[i].Kousin;
                     bool speBool = MyDoc.PLists[polNo].Th;
-                    sz2.Zeime = Validation.TokuZei(spe_index, keiiz, spe_age, spe_ageTeeki, sumiAge, speBool, Validation.IsNewTeizo(keibi), keibi, main_index, MyDoc.SLists[polNo].SItems[i].HenKubun);                    
+                    sz2.Zeime = Validation.TokuZei(spe_index, keiAge, spe_age, spe_ageTeeki, sumiAge, speBool, Validation.IsNewTeizo(keibi), keibi, main_index, MyDoc.SLists[polNo].SItems[i].HenKubun);                    
                 }
                 sz2s.Add(sz2);
             }
@@ -132,7 +132,7 @@ namespace VisualSeiho2
             float zy = gx - NewF(260);
 
             //経過年数
-            int gGann = 100 - keiiz;
+            int gGann = 100 - keiAge;
 
             //ひと目盛の横幅
             float yWidth = NewF(Convert.ToSingle(Math.Round(Convert.ToDouble(610d / gGann), 6, System.MidpointRounding.AwayFromZero)));
@@ -162,7 +162,7 @@ namespace VisualSeiho2
             }
 
             //累計の100歳時が累計解約返戻金最大値とグラフ最大値を下回る場合は最大値を置き換える
-            double allPei = pITems[pITems.Count - 1].Pei;
+            double allPei = pItems[pItems.Count - 1].Pei;
             double grapMax = allPei;            
             if (grapMax < PrintMath.MaxHenrei(henItem)) { grapMax = PrintMath.MaxHenrei(henItem); }
             if (grapMax < 0) { grapMax = 0; }
@@ -210,9 +210,9 @@ namespace VisualSeiho2
             cb.Stroke();
 
             float prevGH = (float)0;                       
-            for (int i = 0; i < pITems.Count; i++)
+            for (int i = 0; i < pItems.Count; i++)
             {
-                float gHeight = NewF(Convert.ToSingle(Math.Round(pITems[i].Pei * 200 / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));                    
+                float gHeight = NewF(Convert.ToSingle(Math.Round(pItems[i].Pei * 200 / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));                    
                 cb.MoveTo(zx + yWidth * (i), gy + prevGH);
                 if (prevGH > 0 || gHeight > 0) {
                     cb.LineTo(zx + yWidth * (i + 1), gy + gHeight);
@@ -232,9 +232,9 @@ namespace VisualSeiho2
             cb.Stroke();
             
             float prevGHs = (float)0;                                        
-            for (int i = 0; i < pITems.Count; i++)
+            for (int i = 0; i < pItems.Count; i++)
             {                    
-                float gHeight = NewF(Convert.ToSingle(Math.Round(pITems[i].Jtu * 200 / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));                    
+                float gHeight = NewF(Convert.ToSingle(Math.Round(pItems[i].Jtu * 200 / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));                    
                 cb.MoveTo(zx + yWidth * (i), gy + prevGHs);
                 if (prevGHs > 0 || gHeight > 0) {
                     cb.LineTo(zx + yWidth * (i + 1), gy + gHeight);
@@ -259,7 +259,7 @@ namespace VisualSeiho2
             {
                 if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
                 {
-                    string sitem = string.Format("{0}", keiiz + i);
+                    string sitem = string.Format("{0}", keiAge + i);
                     cb.ShowTextAligned(Element.ALIGN_CENTER, sitem, zx + yWidth * (i + 0.5f), gy - NewF(14), 0);
                 }
             }
@@ -431,7 +431,7 @@ namespace VisualSeiho2
             }
 
             //表示行数は40行まで
-            int maxI = pITems.Count;
+            int maxI = pItems.Count;
             if (maxI > 40)
             {
                 maxI = 40;
@@ -445,14 +445,14 @@ namespace VisualSeiho2
                 sItems[0] = i.ToString();
 
                 //歳
-                sItems[1] = (i + keiiz).ToString();
+                sItems[1] = (i + keiAge).ToString();
 
                 //払込保険料累計
-                var amants = pITems[i - 1].Pei;
+                var amants = pItems[i - 1].Pei;
                 sItems[2] = amants.ToString("#,#");
 
                 //損金算入額累計
-                var yensoomu = pITems[i - 1].Son;
+                var yensoomu = pItems[i - 1].Son;
                 sItems[3] = yensoomu.ToString("#,#");
 
                 //資産計上金額
@@ -460,11 +460,11 @@ namespace VisualSeiho2
                 sItems[4] = yenzei.ToString("#,#");
 
                 //節税額累計
-                var ytax = pITems[i - 1].Zei;
+                var ytax = pItems[i - 1].Zei;
                 sItems[5] = ytax.ToString("#,#");
 
                 //実質負担額
-                var yjtu = pITems[i - 1].Jtu;
+                var yjtu = pItems[i - 1].Jtu;
                 sItems[6] = yjtu.ToString("#,#");
 
                 //返戻金に数字があるとき

@@ -102,7 +102,7 @@ namespace VisualSeiho2
                 }
             }
             p += p2;
-            int tructKength = 0;
+            int tIndex = 0;
             //-----------------------------------
 
             for (int i = 0; i <= 6; i++)
@@ -118,7 +118,7 @@ namespace VisualSeiho2
                     {
                         if (nen < keiAge + MyDoc.PLists[polNo].Bnen)
                         {
-                            switch (tructKength)
+                            switch (tIndex)
                             {
                                 case 0: p3 = MyDoc.PLists[polNo].T1; break;
                                 case 1: p3 = MyDoc.PLists[polNo].T2; break;
@@ -131,7 +131,7 @@ namespace VisualSeiho2
                         }
                         else
                         {
-                            switch (tructKength)
+                            switch (tIndex)
                             {
                                 case 0: p3 = MyDoc.PLists[polNo].T1b; break;
                                 case 1: p3 = MyDoc.PLists[polNo].T2b; break;
@@ -145,7 +145,7 @@ namespace VisualSeiho2
                         if (nen >= mankiAge)
                         { p3 = 0; }
                     }
-                    tructKength ++;
+                    tIndex ++;
                 }
                 p += p3;
             }
@@ -569,7 +569,7 @@ namespace VisualSeiho2
             MainItem m = MyDoc.Mitems[polNo];
             int mainI = m.MainIndex;
             int kosin = m.Kousin;
-            int bikiAmount = m.Sumi.Equals("全期") ? Validation.IntManryo2019(m.Manryo, m.NenIndex, keiAge) : Validation.IntManryo2019(m.Sumi, m.NenIndex, keiAge);
+            int sumiAge = m.Sumi.Equals("全期") ? Validation.IntManryo2019(m.Manryo, m.NenIndex, keiAge) : Validation.IntManryo2019(m.Sumi, m.NenIndex, keiAge);
             //-------2019消費税---------
             if (Is2019ZeiM(sikiDate, mainI, kosin))
             {
@@ -580,7 +580,7 @@ namespace VisualSeiho2
                     {
                         SpeItem sItem = sL.SItems[i];
                         int sMenry = Validation.IntManryo2019(sItem.Manryo, sItem.NenIndex, keiAge);
-                        int sikimen = sMenry > bikiAmount ? bikiAmount : sMenry;
+                        int sikimen = sMenry > sumiAge ? sumiAge : sMenry;
                         if (nen >= keiAge && nen < sikimen)
                         {
                             double sonw = 0;
@@ -634,7 +634,7 @@ namespace VisualSeiho2
             son = son + p * kakeru;
             //-----------------------------------
 
-            int tructKength = 0;
+            int tIndex = 0;
             for (int i = 0; i <= 6; i++)
             {
                 double p2 = 0;
@@ -656,7 +656,7 @@ namespace VisualSeiho2
                             case 6: sonw = pList.T7; break;
                         }
                         
-                        p2 = PrintMath2.SpeSonZ2(nen, sItem, bikiAmount, keiAge, sonw * kakeru);
+                        p2 = PrintMath2.SpeSonZ2(nen, sItem, sumiAge, keiAge, sonw * kakeru);
                         
                        
                         
@@ -665,7 +665,7 @@ namespace VisualSeiho2
                     {
                         if (nen < keiAge + pList.Bnen)
                         {
-                            switch (tructKength)
+                            switch (tIndex)
                             {
                                 case 0: p2 = SpesonZ(nen, i, polNo, pList.T1); break;
                                 case 1: p2 = SpesonZ(nen, i, polNo, pList.T2); break;
@@ -678,7 +678,7 @@ namespace VisualSeiho2
                         }
                         else
                         {
-                            switch (tructKength)
+                            switch (tIndex)
                             {
                                 case 0: p2 = SpesonZ(nen, i, polNo, pList.T1b); break;
                                 case 1: p2 = SpesonZ(nen, i, polNo, pList.T2b); break;
@@ -690,7 +690,7 @@ namespace VisualSeiho2
                             }
                         }
                     }
-                    tructKength ++;
+                    tIndex ++;
                 }
                 son += p2;
             }

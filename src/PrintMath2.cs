@@ -50,15 +50,15 @@ namespace VisualSeiho2
         /// </summary>
         /// <param name="nen">年齢</param>
         /// <param name="sItem">特約</param>
-        /// <param name="bikiAmount">主契約の払込終了年齢</param>
+        /// <param name="sumiAge">主契約の払込終了年齢</param>
         /// <param name="keiAge">契約年齢</param>
         /// <param name="annualPremium">年間保険料</param>
         /// <returns></returns>
-        public static double SpeSonZ2(int nen, SpeItem sItem, int bikiAmount, int keiAge, double annualPremium)
+        public static double SpeSonZ2(int nen, SpeItem sItem, int sumiAge, int keiAge, double annualPremium)
         {
             int manki = Validation.IntManryo2019(sItem.Manryo, sItem.NenIndex, keiAge);
             if (nen < keiAge || nen >= manki) { return 0; }
-            int sumi = bikiAmount < manki ? bikiAmount : manki;
+            int sumi = sumiAge < manki ? sumiAge : manki;
             double[] pei = new double[manki - keiAge];
             for (int y = 0; keiAge + y < sumi; y++)
             {
