@@ -208,7 +208,7 @@ namespace VisualSeiho2
             for (int i = 1; i < 50; i++)
             {
                 g.DrawLine(myPen, (float)(79 + sa * i), (float)246, (float)(79 + sa * i), (float)250);
-                if (i >= 5 && (Math.IEEERemainder((double)i, (double)5) == 0))
+                if (i >= 5 && (Math.IEEERemainder(i, 5) == 0))
                 {
                     rect = new RectangleF((float)(79 + (i - 1) * sa), 255, sa * 3, 25);
                     str = string.Format("{0}", liney + i);
@@ -298,7 +298,7 @@ namespace VisualSeiho2
             for (int i = 1; i < 50; i++)
             {
                 g.DrawLine(myPen, (float)(79 + sa * i), (float)246, (float)(79 + sa * i), (float)250);
-                if (i >= 5 && (Math.IEEERemainder((double)i, (double)5) == 0))
+                if (i >= 5 && (Math.IEEERemainder(i, 5) == 0))
                 {
                     rect = new RectangleF((float)(79 + (i - 1) * sa), 255, sa * 3, 25);
                     str = string.Format("{0}", liney + i);
@@ -847,7 +847,7 @@ namespace VisualSeiho2
             for (int i = 1; i < 50; i++)
             {
                 g.DrawLine(myPen, (float)(79 + sa * i), (float)246, (float)(79 + sa * i), (float)250);
-                if (i >= 5 && (Math.IEEERemainder((double)i, (double)5) == 0))
+                if (i >= 5 && (Math.IEEERemainder(i, 5) == 0))
                 {
                     rect = new RectangleF((float)(79 + (i - 1) * sa), 255, sa * 3, 25);
                     str2 = string.Format("{0}", age + i);
@@ -937,7 +937,7 @@ namespace VisualSeiho2
             for (int i = 1; i < 50; i++)
             {
                 g.DrawLine(myPen, (float)(79 + sa * i), (float)246, (float)(79 + sa * i), (float)250);
-                if (i >= 5 && (Math.IEEERemainder((double)i, (double)5) == 0))
+                if (i >= 5 && (Math.IEEERemainder(i, 5) == 0))
                 {
                     rect = new RectangleF((float)(79 + (i - 1) * sa), 255, sa * 3, 25);
                     str2 = string.Format("{0}", age + i);

@@ -100,11 +100,11 @@ namespace VisualSeiho2
 
             if (mitem.MainIndex == 3 || mitem.MainIndex == 4 || mitem.MainIndex == 15)
             {
-                scelMax = (int)Math.Ceiling(Convert.ToDouble(mitem.Amant / 500.0));
+                scelMax = (int)Math.Ceiling(mitem.Amant / 500.0);
             }
             else
             {
-                scelMax = (int)Math.Ceiling(Convert.ToDouble(TotalAmant() / 500.0));
+                scelMax = (int)Math.Ceiling(TotalAmant() / 500.0);
             }
 
             if (scelMax < 1)
@@ -124,7 +124,7 @@ namespace VisualSeiho2
                 y -= 40;
             }
 
-            float haba = (float)Math.Round(Convert.ToDouble(630.0 / (100 - keiNen)), 6, MidpointRounding.AwayFromZero);
+            float haba = (float)Math.Round(630.0 / (100 - keiNen), 6, MidpointRounding.AwayFromZero);
 
             YkoJiku(gg, 0, 0, haba);
             float scale = scelMax * 500;
@@ -203,7 +203,7 @@ namespace VisualSeiho2
                         PointF c1 = new PointF(x1 + 71 + haba * j, y1 + 247);
                         PointF[] p = { a1, b1, c1 };
                         g.FillPolygon(Brushes.LightGreen, p);
-                        RectangleF rectf = new RectangleF(x1 + 71 + (float)Math.Round(Convert.ToDouble(haba * j / 2.0), 6, MidpointRounding.AwayFromZero), y + 247, 50, 20);
+                        RectangleF rectf = new RectangleF(x1 + 71 + (float)Math.Round(haba * j / 2.0, 6, MidpointRounding.AwayFromZero), y + 247, 50, 20);
                         string strdrawstring = tumitateStr;
                         g.DrawString(strdrawstring, font, Brushes.Black, rectf, fo);
 
@@ -421,7 +421,7 @@ namespace VisualSeiho2
                             if (mitem.MainIndex <= 4)
                             {
                                 //傷害,三大がん
-                                t = (float)Math.Round(Convert.ToDouble(mitem.Amant / scelMax * 100.0), 6, MidpointRounding.AwayFromZero);
+                                t = (float)Math.Round(mitem.Amant / scelMax * 100.0, 6, MidpointRounding.AwayFromZero);
                                 b = t * 2;
                                 PointF p1 = new PointF(x + 71, y + 247 - b);
                                 PointF p2 = new PointF(x + 700 - t, y + 247 - b);
@@ -456,7 +456,7 @@ namespace VisualSeiho2
                             {
                                 for (int i = 0; i < mainMan - keiNen; i++)
                                 {
-                                    float h = (float)Math.Round(Convert.ToDouble(PrintMath.GetMainAmant(i, polNo) / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                    float h = (float)Math.Round(PrintMath.GetMainAmant(i, polNo) / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                     if (h <= 0)
                                     {
                                         continue;
@@ -474,7 +474,7 @@ namespace VisualSeiho2
                                         hb1.Dispose();
                                     }
                                 }
-                                b = (float)Math.Round(Convert.ToDouble(mitem.Amant / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                b = (float)Math.Round(mitem.Amant / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                 if (b >= 12)
                                 {
                                     string values = mitem.KindName;
@@ -488,14 +488,14 @@ namespace VisualSeiho2
                                 for (int i = 0; i < mainManNen - keiNen; i++)
                                 {
                                     d = PrintMath.GetMainAmant(i, polNo);
-                                    float h = (float)Math.Round(Convert.ToDouble(d / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                    float h = (float)Math.Round(d / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                     if (h > 0)
                                     {
                                         RectangleF r = new RectangleF(x + 71 + haba * i, y + 247 - h, haba, h);
                                         g.FillRectangle(Brushes.IndianRed, r);
                                     }
                                 }
-                                b = (float)Math.Round(Convert.ToDouble(d / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                b = (float)Math.Round(d / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                 if (b >= 12)
                                 {
                                     RectangleF r = new RectangleF(x + 71 + 4, y + 247 - b, haba * (mainManNen - keiNen), b);
@@ -545,7 +545,7 @@ namespace VisualSeiho2
                             }
                             else if (mitem.MainIndex == 13)
                             {
-                                b = (float)Math.Round(Convert.ToDouble(mitem.Amant * mitem.MainLep1 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero);
+                                b = (float)Math.Round(mitem.Amant * mitem.MainLep1 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero);
                                 for (int i = 0; i < mainMan - keiNen; i++)
                                 {
                                     RectangleF r = new RectangleF(x + 71 + haba * i, y + 247 - b, haba, b);
@@ -574,7 +574,7 @@ namespace VisualSeiho2
                             }
                             else
                             {
-                                b = (float)Math.Round(Convert.ToDouble(mitem.Amant / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                b = (float)Math.Round(mitem.Amant / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                 RectangleF r = new RectangleF(x + 71, y + 247 - b, haba * (mainManNen - keiNen), b);
                                 string values;
 
@@ -602,7 +602,7 @@ namespace VisualSeiho2
                                     r.Y = r.Y + 0.5f;
                                     r.Width = r.Width - 1;
                                     r.Height = r.Height - 1;
-                                    kousinkaisuu = (int)Math.Floor(Convert.ToDouble((mainkoMan - keiNen) / (double)(mainManNen - keiNen)));
+                                    kousinkaisuu = (int)Math.Floor((mainkoMan - keiNen) / (double)(mainManNen - keiNen));
                                     for (int i = 1; i < kousinkaisuu; i++)
                                     {
                                         c = i * (mainManNen - keiNen) * haba;
@@ -651,7 +651,7 @@ namespace VisualSeiho2
                                 }
                                 if (kindIndex == 0)
                                 {
-                                    th = (float)Math.Round(Convert.ToDouble(tTekiAmount / scelMax * 100.0), 6, MidpointRounding.AwayFromZero);
+                                    th = (float)Math.Round(tTekiAmount / scelMax * 100.0, 6, MidpointRounding.AwayFromZero);
                                     mh = th * 2;
                                     PointF p1 = new PointF(x + 71, y + 247 - s - mh);
 
@@ -682,7 +682,7 @@ namespace VisualSeiho2
                                 if (kindIndex >= 7 && kindIndex <= 10)
                                 {
                                     //災害,障害特定,入院
-                                    mh = (float)Math.Round(Convert.ToDouble(tTekiAmount / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                    mh = (float)Math.Round(tTekiAmount / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                     RectangleF r = new RectangleF(x + 71, y + 247 - s - mh, haba * (manryoTeiki - keiNen), mh);
                                     g.FillRectangle(brush, r);
                                     pen.Color = mbCol(k);
@@ -698,7 +698,7 @@ namespace VisualSeiho2
                                         r.Y = r.Y + 0.5f;
                                         r.Width = r.Width - 1;
                                         r.Height = r.Height - 1;
-                                        kousinkaisuu = (int)Math.Floor(Convert.ToDouble((syuryo - keiNen) / (double)(manryoTeiki - keiNen)));
+                                        kousinkaisuu = (int)Math.Floor((syuryo - keiNen) / (double)(manryoTeiki - keiNen));
                                         hb = new HatchBrush(HatchStyle.DottedDiamond, mCol(k), Color.White);
                                         c = 0;
                                         for (int i = 1; i < kousinkaisuu; i++)
@@ -722,7 +722,7 @@ namespace VisualSeiho2
                                     //通院
                                     for (int i = 0; i < ki - keiNen; i++)
                                     {
-                                        float bh = (float)Math.Round(Convert.ToDouble(PrintMath.GetSpeAmant(i, polNo, k) / scelMax * 200f), 6, MidpointRounding.AwayFromZero);
+                                        float bh = (float)Math.Round(PrintMath.GetSpeAmant(i, polNo, k) / scelMax * 200f, 6, MidpointRounding.AwayFromZero);
                                         if (bh <= 0)
                                         {
                                             continue;
@@ -741,7 +741,7 @@ namespace VisualSeiho2
                                         }
                                     }
 
-                                    mh = (float)Math.Round(Convert.ToDouble(tTekiAmount / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                    mh = (float)Math.Round(tTekiAmount / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                     if (mh >= 12)
                                     {
                                         RectangleF r = new RectangleF(x + 71 + 4, y + 247 - s - mh, haba * (manryoTeiki - keiNen), mh);
@@ -756,7 +756,7 @@ namespace VisualSeiho2
                                     for (int i = 0; i < manryoTeiki - keiNen; i++)
                                     {
                                         bh = PrintMath.GetSpeAmant(i, polNo, k);
-                                        float m = (float)Math.Round(Convert.ToDouble(bh / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                        float m = (float)Math.Round(bh / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                         if (m <= 0)
                                         {
                                             continue;
@@ -767,7 +767,7 @@ namespace VisualSeiho2
                                         }
                                     }
 
-                                    mh = (float)Math.Round(Convert.ToDouble(bh / scelMax * 200.0), 6, MidpointRounding.AwayFromZero);
+                                    mh = (float)Math.Round(bh / scelMax * 200.0, 6, MidpointRounding.AwayFromZero);
                                     if (mh >= 12)
                                     {
                                         RectangleF r = new RectangleF(x + 71 + 4, y + 247 - s - mh, haba * (manryoTeiki - keiNen), mh);
@@ -819,7 +819,7 @@ namespace VisualSeiho2
                             if (kindIndex == 14)
                             {
                                 //傷害通院(終身更新)
-                                mh = (float)Math.Round(Convert.ToDouble((double)tTekiAmount * taniGaku * 200 / scelMax), 6, MidpointRounding.AwayFromZero);
+                                mh = (float)Math.Round((double)tTekiAmount * taniGaku * 200 / scelMax, 6, MidpointRounding.AwayFromZero);
                                 for (int i = 0; i < manryoTeiki - keiNen; i++)
                                 {
                                     RectangleF r = new RectangleF(x + 71 + haba * i, y + 247 - s - mh, haba, mh);
@@ -1375,7 +1375,7 @@ namespace VisualSeiho2
                 yy -= 40;
             }
             int kikan = 100;
-            float haba = (float)Math.Round(Convert.ToDouble(630.0 / (kikan - keiNen)), 6, MidpointRounding.AwayFromZero); //(kikan - keiNen)区間の幅
+            float haba = (float)Math.Round(630.0 / (kikan - keiNen), 6, MidpointRounding.AwayFromZero); //(kikan - keiNen)区間の幅
             //横目盛り
             g.DrawLine(pen, x0 + 59, y0 + 235, x0 + 59 + haba * (kikan - keiNen), y0 + 235);
             string label = keiNen.ToString();
@@ -1386,7 +1386,7 @@ namespace VisualSeiho2
             {
                 float xx = haba * i;
                 g.DrawLine(pen, x0 + 59 + xx, y0 + 231, x0 + 59 + xx, y0 + 235);
-                if (i >= 5 && i < kikan - keiNen - 4 && Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && i < kikan - keiNen - 4 && Math.IEEERemainder(i, 5) == 0)
                 {
                     r = new RectangleF(x0 + 60 + xx - haba, y0 + 235, haba * 3, 25);
                     label = string.Format("{0}", keiNen + i);

@@ -156,7 +156,7 @@ namespace VisualSeiho2
 
             int age = 100 - tuikai;
         
-            float indent = (float)Math.Round(Convert.ToDouble(610d / age),6, MidpointRounding.AwayFromZero);
+            float indent = (float)Math.Round(610d / age,6, MidpointRounding.AwayFromZero);
                      
             float height = indent * age;
 
@@ -169,7 +169,7 @@ namespace VisualSeiho2
             for (int i = 1; i <= age; i++)
             {
                 gr.DrawLine(pen, 79 + indent * i, 226, 79 + indent * i, 230);
-                if (i >= 5 && Math.IEEERemainder(Convert.ToDouble(i),5) == 0)
+                if (i >= 5 && Math.IEEERemainder(i,5) == 0)
                 {
                     rect = new RectangleF(79 + (i - 1) * indent - indent / 2, 230, indent * 4, 25);
                     sName = string.Format("{0}", tuikai + i);
@@ -211,7 +211,7 @@ namespace VisualSeiho2
 
                 if (dh > 0)
                 {
-                    h = (float)Math.Round(Convert.ToDouble(dh * 200 / (d1 * 2500000)), 6, MidpointRounding.AwayFromZero);
+                    h = (float)Math.Round(dh * 200 / (d1 * 2500000), 6, MidpointRounding.AwayFromZero);
                     rect = new RectangleF(79 + w * indent, 230 - h, indent, h);
                     brush = new LinearGradientBrush(rect, Color.Goldenrod, Color.Yellow, LinearGradientMode.Horizontal);
                     gr.FillRectangle(brush, rect);

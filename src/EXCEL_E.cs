@@ -192,7 +192,7 @@ namespace VisualSeiho2
             g.DrawLine(pen, 79, 30, 79, 230);
             //横軸の設定
             int wnensu = 100 - Keiage;
-            float width = (float)Math.Round(Convert.ToDouble(610d / wnensu), 6, MidpointRounding.AwayFromZero);
+            float width = (float)Math.Round(610d / wnensu, 6, MidpointRounding.AwayFromZero);
             float hosei = width * wnensu;
             g.DrawLine(pen, 79, 230, 79 + hosei, 230);
             rc1 = new RectangleF(79 - width, 230, width * 3, 25);
@@ -200,7 +200,7 @@ namespace VisualSeiho2
             for (int i = 1; i <= wnensu; i++)
             {
                 g.DrawLine(pen, 79 + (width * i), 226, 79 + (width * i), 230);
-                if (i >= 5 && Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && Math.IEEERemainder(i, 5) == 0)
                 {
                     rc1 = new RectangleF(79 + ((i - 1) * width) - width / 2, 230, width * 4, 25);
                     sheetname = string.Format("{0}", (Keiage + i));
@@ -243,7 +243,7 @@ namespace VisualSeiho2
                 double pw = henItem.H;
                 if (pw > 0)
                 {
-                    float henH = (float)Math.Round(Convert.ToDouble((pw * 200) / (mh * 2500000)), 6, MidpointRounding.AwayFromZero);
+                    float henH = (float)Math.Round((pw * 200) / (mh * 2500000), 6, MidpointRounding.AwayFromZero);
                     rc1 = new RectangleF(79 + (cnt * width), 230 - henH, width, henH);
                     lgBrush = new LinearGradientBrush(rc1, Color.Goldenrod, Color.Yellow, LinearGradientMode.Horizontal);
                     g.FillRectangle(lgBrush, rc1);

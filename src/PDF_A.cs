@@ -45,27 +45,27 @@ namespace VisualSeiho2
 			pdfcontent.SetFontAndSize(MyFont.Gothic, 12);
 			//作成日　表紙右上
 			Stmp = MyDoc.MakeLepo.MakeDate.ToLongDateString();
-			pdfcontent.ShowTextAligned((int)iTextSharp.text.Element.ALIGN_RIGHT,
+			pdfcontent.ShowTextAligned(Element.ALIGN_RIGHT,
 				Stmp, pageSize.Width - 49f, pageSize.Height - 78f, 0);
 			//代理店名　表紙右下
 			pdfcontent.SetFontAndSize(MyFont.Gothic, 14);
 			float	fdai;
 			Stmp = MyDoc.MakeLepo.AgName;
-			pdfcontent.ShowTextAligned((int)iTextSharp.text.Element.ALIGN_RIGHT,
+			pdfcontent.ShowTextAligned(Element.ALIGN_RIGHT,
 				Stmp, pageSize.Width - 49f, pageSize.Height - 677f, 0);
 
 			pdfcontent.SetFontAndSize(MyFont.Gothic, 12);
 			Stmp = MyDoc.MakeLepo.ChaName;
-			pdfcontent.ShowTextAligned((int)iTextSharp.text.Element.ALIGN_RIGHT,
+			pdfcontent.ShowTextAligned(Element.ALIGN_RIGHT,
 				Stmp, pageSize.Width - 49f, pageSize.Height - 694.28f, 0);
 			fdai = pdfcontent.GetEffectiveStringWidth(Stmp, true);
 			pdfcontent.SetFontAndSize(MyFont.Gothic, 8);
 			Stmp = MyDoc.MakeLepo.Katagaki;
-			pdfcontent.ShowTextAligned((int)iTextSharp.text.Element.ALIGN_RIGHT,
+			pdfcontent.ShowTextAligned(Element.ALIGN_RIGHT,
 				Stmp, pageSize.Width - 59f - fdai, pageSize.Height - 693f, 0);
 			pdfcontent.SetFontAndSize(MyFont.Gothic, 10);
 			Stmp = "TEL " + MyDoc.MakeLepo.Denwa;
-			pdfcontent.ShowTextAligned((int)iTextSharp.text.Element.ALIGN_RIGHT,
+			pdfcontent.ShowTextAligned(Element.ALIGN_RIGHT,
 				Stmp, pageSize.Width - 49f, pageSize.Height - 708.68f, 0);
 
 			//下の注記　表紙

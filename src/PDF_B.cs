@@ -294,7 +294,7 @@ namespace VisualSeiho2
 
             for (int i = 0; i < 50; i++)
             {
-                if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
+                if (Math.IEEERemainder(i, 5) == 0)
                 {
                     cbPdfA.ShowTextAligned(PdfContentByte.ALIGN_CENTER, (i + year).ToString(), X + NewF(79) + sizeA * (i + 0.5f), Y2 - NewF(266), 0);
                     cbPdfA.ShowTextAligned(PdfContentByte.ALIGN_CENTER, (i + year).ToString(), X + NewF(79) + sizeA * (i + 0.5f), Y3 - NewF(266), 0);
@@ -887,7 +887,7 @@ namespace VisualSeiho2
 
             for (int i = 0; i < 50; i++)
             {
-                if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
+                if (Math.IEEERemainder(i, 5) == 0)
                 {
                     cbPdfA.ShowTextAligned(PdfContentByte.ALIGN_CENTER, (i + year).ToString(), X + NewF(79) + sizeA * (i + 0.5f), Y2 - NewF(266), 0);
                     cbPdfA.ShowTextAligned(PdfContentByte.ALIGN_CENTER, (i + year).ToString(), X + NewF(79) + sizeA * (i + 0.5f), Y3 - NewF(266), 0);

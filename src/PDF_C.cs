@@ -76,11 +76,11 @@ namespace VisualSeiho2
             int dan;
             if (mitem.MainIndex == 3 || mitem.MainIndex == 4 || mitem.MainIndex == 15)
             {
-                dan = (int)Math.Ceiling(Convert.ToDouble(mitem.Amant / 500.0));
+                dan = (int)Math.Ceiling(mitem.Amant / 500.0);
             }
             else
             {
-                dan = (int)Math.Ceiling(Convert.ToDouble(TotalAmant() / 500.0));
+                dan = (int)Math.Ceiling(TotalAmant() / 500.0);
             }
 
             if (dan < 1)
@@ -113,7 +113,7 @@ namespace VisualSeiho2
             }
             cb.EndText();
 
-            float b1 = (float)Math.Round(Convert.ToDouble(630.0 / (100 - keiNen)), 6, MidpointRounding.AwayFromZero);
+            float b1 = (float)Math.Round(630.0 / (100 - keiNen), 6, MidpointRounding.AwayFromZero);
             YkoJiku(cb, xb1, y1, NewF(b1));
 
             float sMax = dan * 500;
@@ -350,11 +350,11 @@ namespace VisualSeiho2
                 int n = mainManNen - keiNen;
 
                 int n1 = mannen - keiNen;
-                int koshin = (int)Math.Ceiling(Convert.ToDouble((double)n1 / n));
+                int koshin = (int)Math.Ceiling((double)n1 / n);
 
                 if (mitem.MainIndex <= 4)
                 {
-                    ppp = NewF((float)Math.Round(Convert.ToDouble((mitem.Amant / scelMax) * 100.0), 6, MidpointRounding.AwayFromZero)) * 2;
+                    ppp = NewF((float)Math.Round((mitem.Amant / scelMax) * 100.0, 6, MidpointRounding.AwayFromZero)) * 2;
                     cb.MoveTo(xx, yy + ppp);
                     cb.LineTo((x + NewF(700) - (ppp * 0.5f)), yy + ppp);
                     cb.LineTo(x + NewF(700), yy + (ppp * 0.5f));
@@ -408,7 +408,7 @@ namespace VisualSeiho2
                             cb.SetColorStroke(new BaseColor(Color.IndianRed));
                             for (int j = n * i; j < n2; j++)
                             {
-                                float ppp1 = NewF((float)Math.Round(Convert.ToDouble(GetMainAmant(j, polNo) / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                                float ppp1 = NewF((float)Math.Round(GetMainAmant(j, polNo) / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
 
                                 if (j - (n * i) == 0)
                                 {
@@ -451,7 +451,7 @@ namespace VisualSeiho2
 
                         cb.SetColorFill(new BaseColor(Color.Black));
                         cb.SetColorStroke(new BaseColor(Color.Black));
-                        ppp = NewF((float)Math.Round(Convert.ToDouble(mitem.Amant / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        ppp = NewF((float)Math.Round(mitem.Amant / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                         if (ppp >= NewF(12))
                         {
                             cb.BeginText();
@@ -467,14 +467,14 @@ namespace VisualSeiho2
                         for (int i = 0; i < n; i++)
                         {
                             ppp1 = GetMainAmant(i, polNo);
-                            float ppp2 = NewF((float)Math.Round(Convert.ToDouble(ppp1 / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                            float ppp2 = NewF((float)Math.Round(ppp1 / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                             cb.Rectangle(xx + haba * i, yy, haba, ppp2);
                             cb.SetColorFill(new BaseColor(Color.IndianRed));
                             cb.Fill();
                         }
 
                         cb.SetColorFill(new BaseColor(Color.Black));
-                        ppp = NewF((float)Math.Round(Convert.ToDouble(ppp1 / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        ppp = NewF((float)Math.Round(ppp1 / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                         if (ppp >= NewF(12))
                         {
                             cb.BeginText();
@@ -508,7 +508,7 @@ namespace VisualSeiho2
                                     ppp1 = ppp2;
                                 }
 
-                                float hei = NewF((float)Math.Round(Convert.ToDouble(ppp2 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                                float hei = NewF((float)Math.Round(ppp2 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
                                 Rectangle rect = new Rectangle(xx + (haba * j), yy, xx + (haba * (j + 1)), yy + hei);
                                 rect.BackgroundColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter,
                                     rect.Left, rect.Bottom, rect.Right, rect.Bottom,
@@ -540,7 +540,7 @@ namespace VisualSeiho2
                             for (int j = n * i; j < n2; j++)
                             {
                                 float ppp2 = GetMainAmant(j, polNo);
-                                float hei = NewF((float)Math.Round(Convert.ToDouble(ppp2 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                                float hei = NewF((float)Math.Round(ppp2 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
 
                                 if (j - (n * i) == 0)
                                 {
@@ -575,7 +575,7 @@ namespace VisualSeiho2
 
                         cb.SetColorFill(new BaseColor(Color.Black));
                         cb.SetColorStroke(new BaseColor(Color.Black));
-                        ppp = NewF((float)Math.Round(Convert.ToDouble(ppp1 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                        ppp = NewF((float)Math.Round(ppp1 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
                         if (ppp >= NewF(12))
                         {
                             cb.BeginText();
@@ -586,7 +586,7 @@ namespace VisualSeiho2
                     }
                     else if (mitem.MainIndex == 13) // 得増型
                     {
-                        ppp = NewF((float)Math.Round(Convert.ToDouble(mitem.Amant * mitem.MainLep1 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                        ppp = NewF((float)Math.Round(mitem.Amant * mitem.MainLep1 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
 
                         cb.SetColorStroke(new BaseColor(Color.IndianRed));
                         for (int i = 0; i < koshin; i++)
@@ -670,7 +670,7 @@ namespace VisualSeiho2
                     else
                     {
                         // 定期保険，定期更新，最大逓減保険
-                        ppp = NewF((float)Math.Round(Convert.ToDouble(mitem.Amant / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        ppp = NewF((float)Math.Round(mitem.Amant / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                         string s;
                         if (mitem.MainIndex == 15)
                         {
@@ -770,12 +770,12 @@ namespace VisualSeiho2
                     int n = spe - keiNen;
                     int speN = speM - keiNen;
                     float speK = 0;
-                    int speKaisu = (int)Math.Ceiling(Convert.ToDouble((double)speN / n));
+                    int speKaisu = (int)Math.Ceiling((double)speN / n);
 
                     //計算
                     if (tk == 0) // 生存給付金
                     {
-                        speK = NewF((float)Math.Round(Convert.ToDouble(sit.Amnt / scelMax * 100.0), 6, MidpointRounding.AwayFromZero)) * 2;
+                        speK = NewF((float)Math.Round(sit.Amnt / scelMax * 100.0, 6, MidpointRounding.AwayFromZero)) * 2;
                         cb.SetColorFill(col);
                         cb.MoveTo(xx, yy + speK);
                         cb.LineTo((x + NewF(700) - (speK * 0.5f)), yy + speK);
@@ -797,7 +797,7 @@ namespace VisualSeiho2
                     // 定期更型
                     if (tk >= 7 && tk <= 10)
                     {
-                        speK = NewF((float)Math.Round(Convert.ToDouble(sit.Amnt / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        speK = NewF((float)Math.Round(sit.Amnt / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                         cb.SetColorFill(col);
                         cb.SetColorStroke(col);
                         for (int j = 0; j < speKaisu; j++)
@@ -877,7 +877,7 @@ namespace VisualSeiho2
                             cb.SetColorStroke(col);
                             for (int k = n * j; k < n2; k++)
                             {
-                                float speK1 = NewF((float)Math.Round(Convert.ToDouble(GetSpeAmant(k, polNo, i) / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                                float speK1 = NewF((float)Math.Round(GetSpeAmant(k, polNo, i) / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
 
                                 if (k - (n * j) == 0)
                                 {
@@ -920,7 +920,7 @@ namespace VisualSeiho2
 
                         cb.SetColorFill(new BaseColor(Color.Black));
                         cb.SetColorStroke(new BaseColor(Color.Black));
-                        speK = NewF((float)Math.Round(Convert.ToDouble(sit.Amnt / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        speK = NewF((float)Math.Round(sit.Amnt / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
 
                         if (speK >= NewF(12))
                         {
@@ -938,13 +938,13 @@ namespace VisualSeiho2
                         for (int k = 0; k < n; k++)
                         {
                             j = GetSpeAmant(k, polNo, i);
-                            float speK1 = NewF((float)Math.Round(Convert.ToDouble(j / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                            float speK1 = NewF((float)Math.Round(j / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                             cb.Rectangle(xx + haba * k, yy, haba, speK1);
                             cb.SetColorFill(col);
                             cb.Fill();
                         }
                         cb.SetColorFill(new BaseColor(Color.Black));
-                        speK = NewF((float)Math.Round(Convert.ToDouble(j / scelMax * 200.0), 6, MidpointRounding.AwayFromZero));
+                        speK = NewF((float)Math.Round(j / scelMax * 200.0, 6, MidpointRounding.AwayFromZero));
                         if (speK >= NewF(12))
                         {
                             cb.BeginText();
@@ -980,7 +980,7 @@ namespace VisualSeiho2
                                     j = ppp2;
                                 }
 
-                                float hei = NewF((float)Math.Round(Convert.ToDouble(ppp2 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                                float hei = NewF((float)Math.Round(ppp2 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
 
                                 Rectangle rect = new Rectangle(xx + (haba * l), yy, xx + (haba * (l + 1)), yy + hei);
                                 rect.BackgroundColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter,
@@ -1013,7 +1013,7 @@ namespace VisualSeiho2
                             for (int l = n * k; l < n2; l++)
                             {
                                 int ppp2 = GetSpeAmant(l, polNo, i);
-                                float hei = NewF((float)Math.Round(Convert.ToDouble(ppp2 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                                float hei = NewF((float)Math.Round(ppp2 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
 
                                 if (l - (n * k) == 0)
                                 {
@@ -1048,7 +1048,7 @@ namespace VisualSeiho2
 
                         cb.SetColorFill(new BaseColor(Color.Black));
                         cb.SetColorStroke(new BaseColor(Color.Black));
-                        speK = NewF((float)Math.Round(Convert.ToDouble(j * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                        speK = NewF((float)Math.Round(j * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
 
                         if (speK >= NewF(12))
                         {
@@ -1062,7 +1062,7 @@ namespace VisualSeiho2
                     //定期得増
                     if (tk == 14)
                     {
-                        speK = NewF((float)Math.Round(Convert.ToDouble(sit.Amnt * sit.SpeLep1 * 200.0 / scelMax), 6, MidpointRounding.AwayFromZero));
+                        speK = NewF((float)Math.Round(sit.Amnt * sit.SpeLep1 * 200.0 / scelMax, 6, MidpointRounding.AwayFromZero));
                         cb.SetColorStroke(col);
 
                         for (int j = 0; j < speKaisu; j++)
@@ -1743,7 +1743,7 @@ namespace VisualSeiho2
             {
                 if (i < 100 - keiNen - 4)
                 {
-                    if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0.0)
+                    if (Math.IEEERemainder(i, 5) == 0.0)
                     {
                         cb.ShowTextAligned(Element.ALIGN_CENTER, (i + keiNen).ToString(), x1 + (haba * (i + 0.5f)), y1 - NewF(16), 0);
                     }

@@ -93,7 +93,7 @@ namespace VisualSeiho2
             var gGann = 100 - keiAge;
 
             //ひと目盛の横幅
-            var yWidth = NewF(Convert.ToSingle(Math.Round(Convert.ToDouble(610d / gGann), 6, System.MidpointRounding.AwayFromZero)));
+            var yWidth = NewF(Convert.ToSingle(Math.Round(610d / gGann, 6, System.MidpointRounding.AwayFromZero)));
 
             //グラフ横敵せ
             var gWidth = yWidth * gGann;
@@ -145,7 +145,7 @@ namespace VisualSeiho2
                 double num = henItem.HenItems[i].H;
                 if (num > 0)
                 {
-                    float gHeight = NewF(Convert.ToSingle(Math.Round(Convert.ToDouble((num * 200) / (grapBaios250 * 2500000)), 6, System.MidpointRounding.AwayFromZero)));
+                    float gHeight = NewF(Convert.ToSingle(Math.Round((num * 200) / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));
                     Rectangle r = new Rectangle(zx + yWidth * (i + 1), gy, zx + yWidth * (i + 2), gy + gHeight);
                     ShadingColor scolor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter, r.Left, r.Bottom, r.Right, r.Bottom, new BaseColor(System.Drawing.Color.Goldenrod), BaseColor.Yellow, false, false)));
                     r.BackgroundColor = scolor;
@@ -167,7 +167,7 @@ namespace VisualSeiho2
             cb.LineTo(zx + NewF(29), gx - NewF(40));
             cb.Stroke();
 
-            float prevGH = (float)0;
+            float prevGH = 0;
             for (int i = 0; i < pItems.Count; i++)
             {
                 float gHeight = NewF(Convert.ToSingle(Math.Round(pItems[i].Pei * 200 / (grapBaios250 * 2500000), 6, System.MidpointRounding.AwayFromZero)));
@@ -206,7 +206,7 @@ namespace VisualSeiho2
 
             for (int i = 0; i <= gGann; i++)
             {
-                if (Math.IEEERemainder(Convert.ToDouble(i), 5) == 0)
+                if (Math.IEEERemainder(i, 5) == 0)
                 {
                     string sitem = string.Format("{0}", keiAge + i);
                     cb.ShowTextAligned(Element.ALIGN_CENTER, sitem, zx + yWidth * (i + 0.5f), gy - NewF(14), 0);

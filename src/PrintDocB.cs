@@ -274,7 +274,7 @@ namespace VisualSeiho2
             for (i = 1; i < 50; i++)
             {
                 e.Graphics.DrawLine(penBlk, left + 79 + (r * i), top1 + 246, left + 79 + (r * i), top1 + 250);
-                if (i >= 5 && System.Math.IEEERemainder(System.Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && System.Math.IEEERemainder(i, 5) == 0)
                 {
                     recTitle = new System.Drawing.RectangleF(left + 79 + ((i - 1) * r), top1 + 255, r * 3, 25);
                     title = string.Format("{0}", nen + i);
@@ -310,7 +310,7 @@ namespace VisualSeiho2
             for (i = 1; i < 50; i++)
             {
                 e.Graphics.DrawLine(penBlk, left + 79 + (r * i), top2 + 246, left + 79 + (r * i), top2 + 250);
-                if (i >= 5 && System.Math.IEEERemainder(System.Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && System.Math.IEEERemainder(i, 5) == 0)
                 {
                     recTitle = new System.Drawing.RectangleF(left + 79 + ((i - 1) * r), top2 + 255, r * 3, 25);
                     title = string.Format("{0}", nen + i);
@@ -396,11 +396,11 @@ namespace VisualSeiho2
                 e.Graphics.DrawLine(penBlk, left + 84 + (125 * i), top1, left + 84 + (125 * i), top1 + 931);
             }
             e.Graphics.DrawLine(penBlk, left, top1 + 35, left + 709, top1 + 35);
-            using (System.Drawing.Pen penR = new System.Drawing.Pen(System.Drawing.Color.Black, (float)0.1f))
+            using (System.Drawing.Pen penR = new System.Drawing.Pen(System.Drawing.Color.Black, 0.1f))
             {
                 for (i = 1; i < 40; i++)
                 {
-                    e.Graphics.DrawLine(penR, left, top1 + 35 + (float)22.4f * i, left + 709, top1 + 35 + (float)22.4f * i);
+                    e.Graphics.DrawLine(penR, left, top1 + 35 + 22.4f * i, left + 709, top1 + 35 + 22.4f * i);
                 }
             }
             title = "会計年度";
@@ -473,36 +473,36 @@ namespace VisualSeiho2
             foreach (PesuiItem pei in mItems)
             {
                 title = string.Format("{0}年度", dtNow.Year + i);
-                recTitle = new System.Drawing.RectangleF(left, top1 + 35 + ((float)22.4f * i), 84, (float)22.4f);
+                recTitle = new System.Drawing.RectangleF(left, top1 + 35 + (22.4f * i), 84, 22.4f);
                 e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf1);
                 title = pei.Pei.ToString("#,0");
-                recTitle = new System.Drawing.RectangleF(left + 84, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                recTitle = new System.Drawing.RectangleF(left + 84, top1 + 35 + (22.4f * i), 125, 22.4f);
                 e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf2);
                 title = pei.Son.ToString("#,0");
-                recTitle = new System.Drawing.RectangleF(left + 209, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                recTitle = new System.Drawing.RectangleF(left + 209, top1 + 35 + (22.4f * i), 125, 22.4f);
                 e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf2);
                 if ((pei.Pei - pei.Son) > 0)
                 {
                     newPei = pei.Pei - pei.Son;
                     title = newPei.ToString("#,0");
-                    recTitle = new System.Drawing.RectangleF(left + 334, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                    recTitle = new System.Drawing.RectangleF(left + 334, top1 + 35 + (22.4f * i), 125, 22.4f);
                     e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf2);
-                    recTitle = new System.Drawing.RectangleF(left + 459, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                    recTitle = new System.Drawing.RectangleF(left + 459, top1 + 35 + (22.4f * i), 125, 22.4f);
                     e.Graphics.DrawString("0", font1, System.Drawing.Brushes.Black, recTitle, sf2);
                 }
                 else
                 {
                     newPei = pei.Son - pei.Pei;
                     title = newPei.ToString("#,0");
-                    recTitle = new System.Drawing.RectangleF(left + 334, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                    recTitle = new System.Drawing.RectangleF(left + 334, top1 + 35 + (22.4f * i), 125, 22.4f);
                     e.Graphics.DrawString("0", font1, System.Drawing.Brushes.Black, recTitle, sf2);
-                    recTitle = new System.Drawing.RectangleF(left + 459, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                    recTitle = new System.Drawing.RectangleF(left + 459, top1 + 35 + (22.4f * i), 125, 22.4f);
                     e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf2);
                 }
                 int taxR = (int)System.Math.Round(MyDoc.MakeLepo.TaxRate * 100, System.MidpointRounding.AwayFromZero);
                 newPei = (double)(System.Math.Round((pei.Son * taxR * 0.0001), System.MidpointRounding.AwayFromZero));
                 title = newPei.ToString("#,0");
-                recTitle = new System.Drawing.RectangleF(left + 584, top1 + 35 + ((float)22.4f * i), 125, (float)22.4f);
+                recTitle = new System.Drawing.RectangleF(left + 584, top1 + 35 + (22.4f * i), 125, 22.4f);
                 e.Graphics.DrawString(title, font1, System.Drawing.Brushes.Black, recTitle, sf2);
                 i++;
             }
@@ -744,7 +744,7 @@ namespace VisualSeiho2
             for (i = 1; i < 50; i++)
             {
                 e.Graphics.DrawLine(penBlk, left + 79 + (r * i), top1 + 246, left + 79 + (r * i), top1 + 250);
-                if (i >= 5 && System.Math.IEEERemainder(System.Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && System.Math.IEEERemainder(i, 5) == 0)
                 {
                     recTitle = new System.Drawing.RectangleF(left + 79 + ((i - 1) * r), top1 + 255, r * 3, 25);
                     title = string.Format("{0}", age + i);
@@ -795,7 +795,7 @@ namespace VisualSeiho2
             for (i = 1; i < 50; i++)
             {
                 e.Graphics.DrawLine(penBlk, left + 79 + (r * i), top2 + 246, left + 79 + (r * i), top2 + 250);
-                if (i >= 5 && System.Math.IEEERemainder(System.Convert.ToDouble(i), 5) == 0)
+                if (i >= 5 && System.Math.IEEERemainder(i, 5) == 0)
                 {
                     recTitle = new System.Drawing.RectangleF(left + 79 + ((i - 1) * r), top2 + 255, r * 3, 25);
                     title = string.Format("{0}", age + i);

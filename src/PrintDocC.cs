@@ -82,11 +82,11 @@ namespace VisualSeiho2
             int kiAmt;
             if ((mitem.MainIndex == 3) || (mitem.MainIndex == 4) || (mitem.MainIndex == 15))
             {
-                kiAmt = (int)Math.Ceiling(Convert.ToDouble(mitem.Amant / 500d));
+                kiAmt = (int)Math.Ceiling(mitem.Amant / 500d);
             }
             else
             {
-                kiAmt = (int)Math.Ceiling(Convert.ToDouble(TotalAmant() / 500d));
+                kiAmt = (int)Math.Ceiling(TotalAmant() / 500d);
             }
             if (kiAmt < 1)
             {
@@ -103,9 +103,9 @@ namespace VisualSeiho2
                 yp -= 40;
             }
 
-            float haba = (float)Math.Round(Convert.ToDouble(630d / (100d - keiNen)), 6, MidpointRounding.AwayFromZero);
+            float haba = (float)Math.Round(630d / (100d - keiNen), 6, MidpointRounding.AwayFromZero);
             YkoJiku(e, x, y, haba);
-            float scelMax = (float)kiAmt * 500f;
+            float scelMax = kiAmt * 500f;
             MainGraf(e, x, y, haba, scelMax);
             PolicyDiagrm(e, x, y);
             PeiGra(e, x, y);
@@ -158,7 +158,7 @@ namespace VisualSeiho2
                     PointF pt3 = new PointF(fX + 71 + haba * nhaba, dY + 247);
                     PointF[] points = { pt1, pt2, pt3 };
                     e.Graphics.FillPolygon(Brushes.LightGreen, points);
-                    RectangleF rect = new RectangleF(fX + 71 + (float)Math.Round(Convert.ToDouble(haba * nhaba * 0.5), 6, MidpointRounding.AwayFromZero), y + 247, 50, 20);
+                    RectangleF rect = new RectangleF(fX + 71 + (float)Math.Round(haba * nhaba * 0.5, 6, MidpointRounding.AwayFromZero), y + 247, 50, 20);
                     string str = "積立金";
                     e.Graphics.DrawString(str, fo, Brushes.Black, rect, sf);
                     pt1 = new PointF(fX + 71 + haba * nhaba + 4, y + 247);
@@ -374,7 +374,7 @@ namespace VisualSeiho2
 
                             if (mitem.MainIndex <= 4)
                             {
-                                yGen90 = (float)Math.Round(Convert.ToDouble((mitem.Amant / scelMax) * 100d), 6, MidpointRounding.AwayFromZero);
+                                yGen90 = (float)Math.Round((mitem.Amant / scelMax) * 100d, 6, MidpointRounding.AwayFromZero);
                                 peiY = yGen90 * 2;
                                 PointF pt1 = new PointF(x + 71, y + 247 - peiY);
                                 PointF pt2 = new PointF(x + 700 - yGen90, y + 247 - peiY);
@@ -410,7 +410,7 @@ namespace VisualSeiho2
                                 // 倍額
                                 for (int i = 0; i < kaiManNen - keiNen; i++)
                                 {
-                                    float fkei = (float)Math.Round(Convert.ToDouble(PrintMath.GetMainAmant(i, polNo) / scelMax * 200d), 6, MidpointRounding.AwayFromZero);
+                                    float fkei = (float)Math.Round(PrintMath.GetMainAmant(i, polNo) / scelMax * 200d, 6, MidpointRounding.AwayFromZero);
                                     if (fkei > 0)
                                     {
                                         if ((i + keiNen) < mainManNen)
@@ -427,7 +427,7 @@ namespace VisualSeiho2
                                         }
                                     }
                                 }
-                                peiY = (float)Math.Round(Convert.ToDouble((mitem.Amant / scelMax) * 200d), 6, MidpointRounding.AwayFromZero);
+                                peiY = (float)Math.Round((mitem.Amant / scelMax) * 200d, 6, MidpointRounding.AwayFromZero);
                                 if (peiY >= 12f)
                                 {
                                     string str = mitem.KindName;
@@ -441,14 +441,14 @@ namespace VisualSeiho2
                                 for (int i = 0; i < mainManNen - keiNen; i++)
                                 {
                                     douGai = PrintMath.GetMainAmant(i, polNo);
-                                    float fkei = (float)Math.Round(Convert.ToDouble(douGai / scelMax * 200d), 6, MidpointRounding.AwayFromZero);
+                                    float fkei = (float)Math.Round(douGai / scelMax * 200d, 6, MidpointRounding.AwayFromZero);
                                     if (fkei > 0f)
                                     {
                                         RectangleF rect = new RectangleF(x + 71 + haba * i, y + 247 - fkei, haba, fkei);
                                         e.Graphics.FillRectangle(Brushes.IndianRed, rect);
                                     }
                                 }
-                                peiY = (float)Math.Round(Convert.ToDouble(douGai / scelMax * 200d), 6, MidpointRounding.AwayFromZero);
+                                peiY = (float)Math.Round(douGai / scelMax * 200d, 6, MidpointRounding.AwayFromZero);
                                 if (peiY >= 12f)
                                 {
                                     RectangleF recta = new RectangleF(x + 71 + 4, y + 247 - peiY, haba * (mainManNen - keiNen), peiY);
@@ -495,7 +495,7 @@ namespace VisualSeiho2
                             else if (mitem.MainIndex == 13)
                             {
                                 // 倍額年原
-                                peiY = (float)Math.Round(Convert.ToDouble(mitem.Amant * mitem.MainLep1 * 200d / scelMax), 6, MidpointRounding.AwayFromZero);
+                                peiY = (float)Math.Round(mitem.Amant * mitem.MainLep1 * 200d / scelMax, 6, MidpointRounding.AwayFromZero);
                                 for (int i = 0; i < kaiManNen - keiNen; i++)
                                 {
                                     RectangleF rect = new RectangleF(x + 71 + haba * i, y + 247 - peiY, haba, peiY);
@@ -522,7 +522,7 @@ namespace VisualSeiho2
                             else
                             {
                                 // 通常
-                                peiY = (float)Math.Round(Convert.ToDouble((mitem.Amant / scelMax) * 200d), 6, MidpointRounding.AwayFromZero);
+                                peiY = (float)Math.Round((mitem.Amant / scelMax) * 200d, 6, MidpointRounding.AwayFromZero);
                                 RectangleF recta = new RectangleF(x + 71, y + 247 - peiY, haba * (mainManNen - keiNen), peiY);
                                 string str;
                                 HatchBrush hachBru;
@@ -552,7 +552,7 @@ namespace VisualSeiho2
                                     recta.Y = recta.Y + (float)0.5;
                                     recta.Width = recta.Width - 1;
                                     recta.Height = recta.Height - 1;
-                                    int koi = (int)Math.Floor(Convert.ToDouble((double)(mainkoMan - keiNen) / (mainManNen - keiNen)));
+                                    int koi = (int)Math.Floor((double)(mainkoMan - keiNen) / (mainManNen - keiNen));
                                     for (int i = 1; i < koi; i++)
                                     {
                                         kouinYoko = i * (mainManNen - keiNen) * haba;
@@ -602,7 +602,7 @@ namespace VisualSeiho2
                                     }
                                     if (tokuIdx == 0)
                                     {
-                                        hiritu = (float)Math.Round(Convert.ToDouble((tokuAmt / scelMax) * 100d), 6, MidpointRounding.AwayFromZero);
+                                        hiritu = (float)Math.Round((tokuAmt / scelMax) * 100d, 6, MidpointRounding.AwayFromZero);
                                         yGen = hiritu * 2;
                                         PointF pt1 = new PointF(x + 71, (y + 247) - fkous - yGen);
                                         if (yGen90 > 0)
@@ -628,7 +628,7 @@ namespace VisualSeiho2
                                     }
                                     if ((tokuIdx >= 7) && (tokuIdx <= 10))
                                     {
-                                        yGen = (float)Math.Round(Convert.ToDouble((tokuAmt / scelMax) * 200d), 6, MidpointRounding.AwayFromZero);
+                                        yGen = (float)Math.Round((tokuAmt / scelMax) * 200d, 6, MidpointRounding.AwayFromZero);
                                         RectangleF rect = new RectangleF(x + 71, y + 247 - fkous - yGen, haba * (manNen - keiNen), yGen);
                                         e.Graphics.FillRectangle(solBru, rect);
                                         pen.Color = mbCol(i);
@@ -644,7 +644,7 @@ namespace VisualSeiho2
                                             rect.Y = rect.Y + (float)0.5;
                                             rect.Width = rect.Width - 1;
                                             rect.Height = rect.Height - 1;
-                                            int koi = (int)Math.Floor(Convert.ToDouble((double)(koiNen - keiNen) / (manNen - keiNen)));
+                                            int koi = (int)Math.Floor((double)(koiNen - keiNen) / (manNen - keiNen));
                                             HatchBrush hachBru = new HatchBrush(HatchStyle.DottedDiamond, mCol(i), Color.White);
                                             kouinYoko = 0;
                                             for (int i2 = 1; i2 < koi; i2++)
@@ -668,7 +668,7 @@ namespace VisualSeiho2
                                         float tsuuDou;
                                         for (int tNen = 0; tNen < koiNen - keiNen; tNen++)
                                         {
-                                            tsuuDou = (float)Math.Round(Convert.ToDouble(PrintMath.GetSpeAmant(tNen, polNo, i) / scelMax * 200f), 6, MidpointRounding.AwayFromZero);
+                                            tsuuDou = (float)Math.Round(PrintMath.GetSpeAmant(tNen, polNo, i) / scelMax * 200f, 6, MidpointRounding.AwayFromZero);
                                             if (tsuuDou > 0f)
                                             {
                                                 if (tNen < manNen - keiNen)
@@ -685,7 +685,7 @@ namespace VisualSeiho2
                                                 }
                                             }
                                         }
-                                        yGen = (float)Math.Round(Convert.ToDouble((tokuAmt / scelMax) * 200d), 6, MidpointRounding.AwayFromZero);
+                                        yGen = (float)Math.Round((tokuAmt / scelMax) * 200d, 6, MidpointRounding.AwayFromZero);
                                         if (yGen >= 12f)
                                         {
                                             RectangleF rect = new RectangleF(x + 71 + 4, y + 247 - fkous - yGen, haba * (manNen - keiNen), yGen);
@@ -700,14 +700,14 @@ namespace VisualSeiho2
                                         for (int i2 = 0; i2 < manNen - keiNen; i2++)
                                         {
                                             tNen = PrintMath.GetSpeAmant(i2, polNo, i);
-                                            float tsuuNen = (float)Math.Round(Convert.ToDouble(tNen / scelMax * 200d), 6, MidpointRounding.AwayFromZero);
+                                            float tsuuNen = (float)Math.Round(tNen / scelMax * 200d, 6, MidpointRounding.AwayFromZero);
                                             if (tsuuNen > 0f)
                                             {
                                                 RectangleF rect = new RectangleF(x + 71 + haba * i2, y + 247 - fkous - tsuuNen, haba, tsuuNen);
                                                 e.Graphics.FillRectangle(solBru, rect);
                                             }
                                         }
-                                        yGen = (float)Math.Round(Convert.ToDouble((tNen / scelMax) * 200d), 6, MidpointRounding.AwayFromZero);
+                                        yGen = (float)Math.Round((tNen / scelMax) * 200d, 6, MidpointRounding.AwayFromZero);
                                         if (yGen >= 12f)
                                         {
                                             RectangleF rect = new RectangleF(x + 71 + 4, y + 247 - fkous - yGen, haba * (manNen - keiNen), yGen);
@@ -755,7 +755,7 @@ namespace VisualSeiho2
                                 if (tokuIdx == 14)
                                 {
                                     // 通倍年原
-                                    yGen = (float)Math.Round(Convert.ToDouble(tokuAmt * shouritu * 200D / scelMax), 6, MidpointRounding.AwayFromZero);
+                                    yGen = (float)Math.Round(tokuAmt * shouritu * 200D / scelMax, 6, MidpointRounding.AwayFromZero);
                                     for (int i2 = 0; i2 < manNen - keiNen; i2++)
                                     {
                                         RectangleF rect = new RectangleF(x + 71 + haba * i2, y + 247 - fkous - yGen, haba, yGen);
@@ -1168,7 +1168,7 @@ namespace VisualSeiho2
 
             // X目盛
             int kiikei = 100;
-            float hiritu = (float)Math.Round(Convert.ToDouble(630d / (kiikei - keiNen)), 6, MidpointRounding.AwayFromZero);
+            float hiritu = (float)Math.Round(630d / (kiikei - keiNen), 6, MidpointRounding.AwayFromZero);
             e.Graphics.DrawLine(pen, jikuX + 59, jikuY + 235, jikuX + 59 + (hiritu * (kiikei - keiNen)), jikuY + 235);
             string kText = keiNen.ToString();
             sf.Alignment = StringAlignment.Center;

@@ -156,7 +156,7 @@ namespace VisualSeiho2
             p.Width = (float)0.05;
             e.Graphics.DrawLine(p, x00 + 79, y01 + 30, x00 + 79, y01 + 230);
             int alw = 100 - sAge;
-            float dW = (float)Math.Round(Convert.ToDouble(610.0 / alw), 6, MidpointRounding.AwayFromZero);
+            float dW = (float)Math.Round(610.0 / alw, 6, MidpointRounding.AwayFromZero);
             w00 = dW * alw;
             e.Graphics.DrawLine(p, x00 + 79, y01 + 230, x00 + 79 + w00, y01 + 230);
             rect = new RectangleF(x00 + 79 - dW, y01 + 230, dW * 3, 25);
@@ -164,7 +164,7 @@ namespace VisualSeiho2
             for (int n = 1; n <= alw; n++)          // 年齢縦補助線
             {
                 e.Graphics.DrawLine(p, x00 + 79 + dW * n, y01 + 226, x00 + 79 + dW * n, y01 + 230);
-                if (n >= 5 && Math.IEEERemainder(Convert.ToDouble(n), 5.0) == 0.0)
+                if (n >= 5 && Math.IEEERemainder(n, 5.0) == 0.0)
                 {
                     rect = new RectangleF(x00 + 79 + (n - 1) * dW - dW / 2, y01 + 230, dW * 4, 25);
                     txt = string.Format("{0}", sAge + n);
@@ -201,7 +201,7 @@ namespace VisualSeiho2
                 hei = obj.H;
                 if (hei > 0)
                 {
-                    k = (float)Math.Round(Convert.ToDouble(hei * 200 / (dS * 2500000)), 6, MidpointRounding.AwayFromZero);
+                    k = (float)Math.Round(hei * 200 / (dS * 2500000), 6, MidpointRounding.AwayFromZero);
                     rect = new RectangleF(x00 + 79 + n1 * dW, y01 + 230 - k, dW, k);
                     b = new LinearGradientBrush(rect, Color.Goldenrod, Color.Yellow, LinearGradientMode.Horizontal);
                     e.Graphics.FillRectangle(b, rect);

@@ -320,7 +320,7 @@ namespace VisualSeiho2
                     // 基本線を引く
                     e.Graphics.DrawLine(myPen, fLeftMargin + fCellWidth, fOg + 30f, fLeftMargin + fCellWidth, fOg + 230f);
                     int iAgeRange = 100 - iKeiAge; // 横幅の計算
-                    float cellStep = (float)Math.Round(Convert.ToDouble(610.0 / iAgeRange), 6, MidpointRounding.AwayFromZero);
+                    float cellStep = (float)Math.Round(610.0 / iAgeRange, 6, MidpointRounding.AwayFromZero);
                     float fYoHaba = cellStep * iAgeRange;
                     e.Graphics.DrawLine(myPen, fLeftMargin + fCellWidth, fOg + 230f, fLeftMargin + fCellWidth + fYoHaba, fOg + 230f);
                     rectf = new RectangleF(fLeftMargin + fCellWidth - cellStep, fOg + 230f, cellStep * 3, 25f);
@@ -329,7 +329,7 @@ namespace VisualSeiho2
                     for (int i = 1; i <= iAgeRange; i++)
                     {
                         e.Graphics.DrawLine(myPen, fLeftMargin + fCellWidth + cellStep * i, fOg + 226f, fLeftMargin + fCellWidth + cellStep * i, fOg + 230f);
-                        if (i >= 5 && Math.IEEERemainder(Convert.ToDouble(i), 5.0) == 0.0)
+                        if (i >= 5 && Math.IEEERemainder(i, 5.0) == 0.0)
                         {
                             rectf = new RectangleF(fLeftMargin + fCellWidth + (i - 1) * cellStep - cellStep / 2f, fOg + 230f, cellStep * 4, 25f);
                             string strJyo = $"{iKeiAge + i}";
@@ -372,7 +372,7 @@ namespace VisualSeiho2
                         double dHenrei = hi.H;
                         if (dHenrei > 0.0)
                         {
-                            float hen1 = (float)Math.Round(Convert.ToDouble(dHenrei * 200.0 / (dScaleYR * doubleRate)), 6, MidpointRounding.AwayFromZero);
+                            float hen1 = (float)Math.Round(dHenrei * 200.0 / (dScaleYR * doubleRate), 6, MidpointRounding.AwayFromZero);
                             rectf = new RectangleF(fLeftMargin + fCellWidth + hh * cellStep, fOg + 230f - hen1, cellStep, hen1);
                             b = new LinearGradientBrush(rectf, Color.Goldenrod, Color.Yellow, LinearGradientMode.Horizontal);
                             e.Graphics.FillRectangle(b, rectf);

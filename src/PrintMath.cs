@@ -286,7 +286,7 @@ namespace VisualSeiho2
                 else if (polType == 4)
                 {
                     //0.7期後半4割減
-                    int earlierDate = (int)Math.Floor((double)(tenkan * 0.7));
+                    int earlierDate = (int)Math.Floor(tenkan * 0.7);
                     int laterDate = tenkan - earlierDate;
                     if (nen < keiAge + earlierDate)
                     { son = Math.Floor(p * 0.25); }
@@ -309,7 +309,7 @@ namespace VisualSeiho2
                 else if (polType == 7 || polType == 9)
                 {
                     //終身は6.3プラン
-                    int earlierDate = (int)Math.Floor((double)(tenkan * 0.6));
+                    int earlierDate = (int)Math.Floor(tenkan * 0.6);
                     int laterDate = tenkan - earlierDate;
                     if (mankiAge > 70 && keiAge + tenkan * 2 > 105)
                     {
@@ -329,7 +329,7 @@ namespace VisualSeiho2
                 //一時払いプラン
                 else if (polType == 11)
                 {
-                    int earlierDate = (int)Math.Floor((double)(tenkan * 0.6));
+                    int earlierDate = (int)Math.Floor(tenkan * 0.6);
                     int laterDate = tenkan - earlierDate;
                     if (Validation.IsNewTeizo(sikiDate))
                     {
@@ -454,7 +454,7 @@ namespace VisualSeiho2
                     else
                     {
                         //0.5期後半4割減
-                        int earlierDate = (int)Math.Floor((double)(tenkan * 0.5));
+                        int earlierDate = (int)Math.Floor(tenkan * 0.5);
                         int laterDate = tenkan - earlierDate;
                         int kikanEnd = keiAge + earlierDate;
                         if (sumiAge == mankiAge)
@@ -471,7 +471,7 @@ namespace VisualSeiho2
                         {
                             int jisaga = sumiAge - keiAge;
                             //保険料
-                            double p2 = Math.Floor(p * jisaga / (double)tenkan);
+                            double p2 = Math.Floor(p * jisaga / tenkan);
 
                             if (nen < keiAge + earlierDate)
                             {
@@ -744,7 +744,7 @@ namespace VisualSeiho2
             //満期７０歳死亡保障特約用　0.7期後半4割減
             else if (speKind == 5 || speKind == 6)
             {
-                int earlierDate = (int)Math.Floor((double)(tenkan * 0.7));
+                int earlierDate = (int)Math.Floor(tenkan * 0.7);
                 int laterDate = tenkan - earlierDate;
                 if (nen < keiAge + earlierDate)
                 { son = Math.Floor(p2 * 0.25); }
@@ -766,7 +766,7 @@ namespace VisualSeiho2
             //終身は６．３プラン
             else if (speKind == 8 || speKind == 10)
             {
-                int earlierDate = (int)Math.Floor((double)(tenkan * 0.6));
+                int earlierDate = (int)Math.Floor(tenkan * 0.6);
                 int laterDate = tenkan - earlierDate;
                 if (mankiAge > 70 && keiAge + tenkan * 2 > 105)
                 {
@@ -786,7 +786,7 @@ namespace VisualSeiho2
             //特約　一時払
             else if (speKind == 12)
             {
-                int earlierDate = (int)Math.Floor((double)(tenkan * 0.6));
+                int earlierDate = (int)Math.Floor(tenkan * 0.6);
                 int laterDate = tenkan - earlierDate;
                 if (Validation.IsNewTeizo(sikiDate))
                 {
@@ -1003,24 +1003,24 @@ namespace VisualSeiho2
             {
                 //増減タイプA
                 int flatPeriod = MyDoc.Mitems[pos].MainLep1 - 1;
-                double minP = Math.Round(Convert.ToDouble(MyDoc.Mitems[pos].MainLep3 * 0.01), 4, MidpointRounding.AwayFromZero);
+                double minP = Math.Round(MyDoc.Mitems[pos].MainLep3 * 0.01, 4, MidpointRounding.AwayFromZero);
                 double goukonekisu;
                 int shousuTen = MyDoc.Mitems[pos].MainLep4;
                 int maxDone;
                 if (MyDoc.Mitems[pos].MainLep5)
                 {
                     if (MyDoc.Mitems[pos].MainLep6)//加入年齢が増減期間と同じ
-                    { goukonekisu = Convert.ToDouble(1d / (mankiAge - keiAge)); }
+                    { goukonekisu = 1d / (mankiAge - keiAge); }
 
                     else//加入年齢が増減期間と異なる
                     {
-                        goukonekisu = Convert.ToDouble((1 - minP) / (mankiAge - keiAge - flatPeriod));
+                        goukonekisu = (1 - minP) / (mankiAge - keiAge - flatPeriod);
                     }
                     maxDone = MyDoc.Mitems[pos].MainLep7 - 1;
                 }
                 else
                 {
-                    goukonekisu = Math.Round(Convert.ToDouble(MyDoc.Mitems[pos].MainLep2 * 0.01), 4, MidpointRounding.AwayFromZero);
+                    goukonekisu = Math.Round(MyDoc.Mitems[pos].MainLep2 * 0.01, 4, MidpointRounding.AwayFromZero);
                     maxDone = 4;
                 }
 
@@ -1045,8 +1045,8 @@ namespace VisualSeiho2
                 //増減タイプB
                 //続行年金額の計算
                 int tsudukiPeriod = MyDoc.Mitems[pos].MainLep1;
-                double z = Math.Round(Convert.ToDouble(MyDoc.Mitems[pos].MainLep2 * 0.01), 4, MidpointRounding.AwayFromZero);
-                double c = Math.Round(Convert.ToDouble(MyDoc.Mitems[pos].MainLep3 * 0.01), 4, MidpointRounding.AwayFromZero);
+                double z = Math.Round(MyDoc.Mitems[pos].MainLep2 * 0.01, 4, MidpointRounding.AwayFromZero);
+                double c = Math.Round(MyDoc.Mitems[pos].MainLep3 * 0.01, 4, MidpointRounding.AwayFromZero);
                 int maxDone = MyDoc.Mitems[pos].MainLep4;
 
                 if (keiYear >= keiAge && keiYear < mankiAge)
@@ -1152,20 +1152,20 @@ namespace VisualSeiho2
             {
                 //続行年金額の計算
                 int tsudukiPeriod = speLep1 - 1;
-                double z = Math.Round(Convert.ToDouble(speLep3 * 0.01), 4, MidpointRounding.AwayFromZero);
+                double z = Math.Round(speLep3 * 0.01, 4, MidpointRounding.AwayFromZero);
                 double c;
                 int maxDone;
                 if (speLep5)
                 {
                     if (speLep6)//加入年齢が増減期間と同じ
-                    { c = Convert.ToDouble(1d / (mankiAge - keiAge)); }
+                    { c = 1d / (mankiAge - keiAge); }
                     else//加入年齢が増減期間と異なる
-                    { c = Convert.ToDouble((1 - z) / (mankiAge - keiAge - tsudukiPeriod)); }
+                    { c = (1 - z) / (mankiAge - keiAge - tsudukiPeriod); }
                     maxDone = speLep7 - 1;
                 }
                 else
                 {
-                    c = Math.Round(Convert.ToDouble(speLep2 * 0.01), 4, MidpointRounding.AwayFromZero);
+                    c = Math.Round(speLep2 * 0.01, 4, MidpointRounding.AwayFromZero);
                     maxDone = 4;
                 }
 
@@ -1201,7 +1201,7 @@ namespace VisualSeiho2
                     }
                     else
                     { koikimenjo = 0; }
-                    r = Math.Floor(Math.Floor(maxP * Math.Round(1 + speLep2 * 0.01 * koikimenjo, 4, MidpointRounding.AwayFromZero)) * Math.Pow(Convert.ToDouble(1 + speLep3 * 0.01), Convert.ToDouble(keiYear + 1 - keiAge - speLep1)));
+                    r = Math.Floor(Math.Floor(maxP * Math.Round(1 + speLep2 * 0.01 * koikimenjo, 4, MidpointRounding.AwayFromZero)) * Math.Pow(1 + speLep3 * 0.01, keiYear + 1 - keiAge - speLep1));
                     //最高保障額
                     if (r > maxP * speLep4)
                     { r = maxP * speLep4; }
