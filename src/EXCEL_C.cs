@@ -192,8 +192,7 @@ namespace VisualSeiho2
                         PointF[] p = { a1, b1, c1, d1 };
                         g.FillPolygon(Brushes.LightGreen, p);
                         RectangleF rectf = new RectangleF(x1 + 361, y + 247, 50, 20);
-                        string strdrawstring = tumitateStr;
-                        g.DrawString(strdrawstring, font, Brushes.Black, rectf, fo);
+                        g.DrawString(tumitateStr, font, Brushes.Black, rectf, fo);
                     }
                     else
                     {

@@ -122,10 +122,8 @@ namespace VisualSeiho2
           main.MainLep1 = br.ReadInt32();
           if (ver <= 1003)
           {
-            int w = br.ReadInt32();
-            int v = br.ReadInt32();
-            main.MainLep2 = w;
-            main.MainLep3 = v;
+            main.MainLep2 = br.ReadInt32();
+            main.MainLep3 = br.ReadInt32();
           }
           else
           {
@@ -191,10 +189,8 @@ namespace VisualSeiho2
             spe.SpeLep1 = br.ReadInt32();
             if (ver <= 1003)
             {
-              int w = br.ReadInt32();
-              int v = br.ReadInt32();
-              spe.SpeLep2 = w;
-              spe.SpeLep3 = v;
+              spe.SpeLep2 = br.ReadInt32();
+              spe.SpeLep3 = br.ReadInt32();
             }
             else
             {

@@ -603,8 +603,7 @@ namespace VisualSeiho2
 
                             for (int j = n * i; j < n2; j++)
                             {
-                                float hei = ppp;
-                                Rectangle rect = new Rectangle(xx + (haba * j), yy, xx + (haba * (j + 1)), yy + hei);
+                                Rectangle rect = new Rectangle(xx + (haba * j), yy, xx + (haba * (j + 1)), yy + ppp);
                                 rect.BackgroundColor = new ShadingColor(new PdfShadingPattern(PdfShading.SimpleAxial(cb.PdfWriter,
                                     rect.Left, rect.Bottom, rect.Right, rect.Bottom,
                                     new BaseColor(Color.IndianRed), new BaseColor(Color.LightCoral), false, false)));
