@@ -28,7 +28,6 @@ namespace VisualSeiho2
     public static bool LoadBinaryFile(string path)
     {
       BinaryReader br = null;
-      bool r;
       try 
       {
         br = new BinaryReader(File.Open(path,FileMode.Open,FileAccess.Read));
